@@ -8,7 +8,6 @@ using System.Globalization;
 
 public partial class Main : MonoBehaviour {
 
-    private bool WishlistIsOpen;
 
     IEnumerator GetAverageRating(string SKU) {
         string url = "http://m.aliexpress.com/getSiteProductEvaluation.htm?productId=" + SKU;
