@@ -400,6 +400,7 @@ public class Login : MonoBehaviour
 			} else {
 				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Tracking/Tracking").GetComponent<Text>().text = Tracking;
 			}
+			MainScript.SetOrderHistoryButtonAction(SKU, ImageURL);
 
 			Main.OrderNum += 1;
 		}

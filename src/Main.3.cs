@@ -375,7 +375,7 @@ public partial class Main : MonoBehaviour
             CategoryID = string.Empty;
         }
 
-        string url = "https://www.aliexpress.com/wholesale?isFreeShip=y&SearchText=" + WWW.EscapeURL(SearchKeyword) + "&CatId=" + CategoryID + "&g=y&SortType=" + Sort + "&page=" + page;
+        string url = "https://www.aliexpress.com/wholesale?isFreeShip=y&SearchText=" + WWW.EscapeURL(SearchKeyword) + "&CatId=" + CategoryID + "&g=y&SortType=" + Sort + "&page=" + page + "&isOnSale=" + OnSale;
 
         UnityWebRequest Website = UnityWebRequest.Get(url);
         Website.SetRequestHeader("User-Agent", "Mozilla/5.0 &#40Windows NT 10.0; Win64; x64&#41 AppleWebKit/537.36 &#40KHTML, like Gecko&#41 Chrome/60.0.3112.101 Safari/537.36");

@@ -85,12 +85,12 @@ public partial class Main : MonoBehaviour {
     });
   }
   public void SetOrderHistoryButtonAction(string SKU, string ImageURL) {
-    // Everything from the first underscore to the end is dropped, so "ABC_red" becomes "ABC". The
-    // object lookup and the OpenHistoryItem call both use the shortened value. A SKU with no
-    // underscore is left as it is.
-    SKU = Regex.Replace(SKU, @"_[\s\S]*", string.Empty);
-
     var OrderHistoryItemButton = GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/ProductImage").GetComponent<Button>();
+
+    // Everything from the first underscore to the end is dropped, so "ABC_red" becomes "ABC". The
+    // row is found by its full name above; the OpenHistoryItem call uses the shortened value. A
+    // SKU with no underscore is left as it is.
+    SKU = Regex.Replace(SKU, @"_[\s\S]*", string.Empty);
 
     OrderHistoryItemButton.onClick.RemoveAllListeners();
     OrderHistoryItemButton.onClick.AddListener(delegate {

@@ -217,7 +217,7 @@ public partial class Main : MonoBehaviour
                     // Image choices carry no text label, so the sku id stands in as the choice's
                     // name. That name is also passed to the zoom and choice actions.
                     PropertyValueName = PropertyValueId; // When no PropertyValueName detected, set equal to PropertyValueId
-                    skuPropertyImageSummPath = Regex.Replace(skuPropertyImageSummPath, "<img src=\"[\\s\\S]*?bigpic=\"", string.Empty);
+                    skuPropertyImageSummPath = Regex.Replace(skuPropertyImageSummPath, "<img src=\"", string.Empty);
                     skuPropertyImageSummPath = Regex.Replace(skuPropertyImageSummPath, "\" title=\"[\\s\\S]*?\" bigpic=\"[\\s\\S]*?\"/>", string.Empty);
                     skuPropertyImagePath = Regex.Replace(skuPropertyImagePath, "<img src=\"[\\s\\S]*?bigpic=\"", string.Empty);
                     skuPropertyImagePath = Regex.Replace(skuPropertyImagePath, "\"/>", string.Empty);

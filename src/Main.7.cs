@@ -473,9 +473,7 @@ public partial class Main : MonoBehaviour
 			this.OptimizeFPSScript.IncreaseFPS();
 			yield return null;
 		}
-		// blocksRaycasts is set to true here as well, which leaves the faded-out overlay still
-		// catching taps.
-		GameObject.Find("ProductListCanvas/FiltersContainer").GetComponent<CanvasGroup>().blocksRaycasts = true;
+		GameObject.Find("ProductListCanvas/FiltersContainer").GetComponent<CanvasGroup>().blocksRaycasts = false;
 		yield return null;
 	}
 }

@@ -477,6 +477,7 @@ public partial class Main : MonoBehaviour {
     IEnumerator CoHideCart() {
         Audio.clip = Close;
         Audio.Play();
+        CurrentPage = "ProductList";
         // The header filters fade back in only if no sort has been chosen yet. After that the
         // in-content filter copy is the one in use.
         if (!InitialFilters) {

@@ -30,7 +30,7 @@ namespace UniStripeTests
         [Theory]
         [InlineData("378282246310005", CardBrand.Amex, "Amex")]          // 37 is Amex before Diners
         [InlineData("6221260000000000", CardBrand.Discover, "Discover")] // 622 before UnionPay's 62
-        [InlineData("6200000000000005", CardBrand.UnionPay, null)]       // MyCardBrand not set
+        [InlineData("6200000000000005", CardBrand.UnionPay, "UnionPay")]
         [InlineData("3530111333300000", CardBrand.JCB, "JCB")]
         [InlineData("30569309025904", CardBrand.DinersClub, "Diners")]
         [InlineData("4242424242424242", CardBrand.Visa, "Visa")]

@@ -314,6 +314,7 @@ namespace UniStripe {
       
       if (TextUtils.HasAnyPrefix(this.number, PREFIXES_UNIONPAY))
       {
+        MyCardBrand = "UnionPay";
         return CardBrand.UnionPay;
       }
       

@@ -212,8 +212,6 @@ namespace StoreServer
             if (token == string.Empty) return Reason("No payment token was sent.");
             if (!token.StartsWith("tok_", StringComparison.Ordinal) || token.Length <= 4)
                 return Reason("Invalid payment token.");
-            if (token.StartsWith("tok_chargeDeclined", StringComparison.Ordinal))
-                return Reason("Your card was declined.");
             User user = UserOf(r);
             if (user == null) return Reason("Please sign in first.");
             if (user.Cart.Count == 0) return Reason("Your cart is empty.");
