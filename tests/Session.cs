@@ -39,6 +39,15 @@ namespace Tests
 
         public static string Text(string path) => Get<UnityEngine.UI.Text>(path).text;
 
+        public static bool Exists(string path) => GameObject.Find(path) != null;
+
+        // The names of the children of the object at that path, in order.
+        public static string[] Rows(string container)
+        {
+            Transform t = GameObject.Find(container).transform;
+            return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name).ToArray();
+        }
+
         public void Dispose()
         {
             server.Dispose();

@@ -17,15 +17,10 @@ namespace Tests
         public const string Search = "type ProductListCanvas/Header/TextBox/InputField ";
 
         // The product rows in order, by the last two digits of their ids.
-        public static string[] Rows()
-        {
-            Transform t = GameObject.Find(Items).transform;
-            return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name.Substring(9)).ToArray();
-        }
+        public static string[] Rows() => Session.Rows(Items).Select(n => n.Substring(9)).ToArray();
 
         public static string[] R(string rows) => rows.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
         public static string Price(string id) => Session.Text(Items + "328100000" + id + "/TitlePriceContainer/PriceWishlistContainer/Price");
-        public static bool Exists(string path) => GameObject.Find(path) != null;
     }
 
     public class ShopListJobs
@@ -47,7 +42,7 @@ namespace Tests
             const string A = "CheckoutCanvas/FormLayoutGroup/AddressContainer/", C = "CheckoutCanvas/FormLayoutGroup/CreditCardContainer/";
             string[] addToCart = { "click " + ShopList.Items + "32810000005/ProductImage", "click \"ItemCanvas/Item_32810000005/Footer/QtyPrice/Add To Cart\"", "key Escape" };
             using var s = new Session();
-            Assert.False(ShopList.Exists("LoginCanvas"));
+            Assert.False(Session.Exists("LoginCanvas"));
             s.Do("wait 3");
             Assert.Equal(1f, Session.Get<CanvasGroup>("LoginCanvas").alpha);
             s.Do("send Main FBLogin");
@@ -70,7 +65,7 @@ namespace Tests
             s.Do("send Main FBLogin");
             Assert.Equal("1", Session.Text("ProductListCanvas/Header/Heart/Text"));
             Assert.Equal("1", Session.Text("ProductListCanvas/Header/Cart/Text"));
-            Assert.True(ShopList.Exists("WishlistContentHolder/32810000002"));
+            Assert.True(Session.Exists("WishlistContentHolder/32810000002"));
             Assert.Equal("$16.24", Session.Text("CartItemsContainer/32810000005/OptionsContainer/PriceQtyDelete/PriceShipping/Price"));
             Assert.Equal("Processing Order", Session.Text("OrderHistoryCanvas/ScrollRect/Container/32810000005/Information/Status/Status"));
             Assert.Equal("Ann", Session.Get<InputField>(A + "FirstName").text);
@@ -186,7 +181,7 @@ namespace Tests
         {
             using var s = new Session(0, options);
             foreach (string panel in new[] { "MaintenancePanel", "UpdateRequired" })
-                Assert.Equal(panel == shown, ShopList.Exists(panel) && Session.Get<CanvasGroup>(panel).alpha == 1f);
+                Assert.Equal(panel == shown, Session.Exists(panel) && Session.Get<CanvasGroup>(panel).alpha == 1f);
             Assert.Equal(shown == null ? 4 : 0, ShopList.Rows().Length);
         }
 

@@ -29,12 +29,6 @@ namespace Tests
         public static string Total => Session.Text("CartCanvas/CheckoutHeader/Panel/Price");
         public static string Title => Session.Text("ItemCanvas/Header/Title/Text");
         public static bool Shown(string canvas) => Session.Get<CanvasGroup>(canvas).blocksRaycasts;
-        public static bool Exists(string path) => GameObject.Find(path) != null;
-        public static string[] Rows(string container)
-        {
-            Transform t = GameObject.Find(container).transform;
-            return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name).ToArray();
-        }
 
         // The shop's back end, posted to as the app posts its forms (user_id of the signed-in test user).
         public static string Post(string page, params string[] fields)
@@ -62,7 +56,7 @@ namespace Tests
 
             s.Do("send Main FBLogin", Shop.Heart(Shop.Lace), "wait 1", "click " + Shop.List + Shop.Earphones + "/ProductImage",
                 Shop.AddWish(Shop.Earphones));
-            Assert.Equal(new[] { Shop.Lace, Shop.Earphones }, Shop.Rows(Shop.Wish));
+            Assert.Equal(new[] { Shop.Lace, Shop.Earphones }, Session.Rows(Shop.Wish));
             Assert.Equal("2", Session.Text("ProductListCanvas/Header/Heart/Text"));
             Assert.Equal("2", Session.Text("ItemCanvas/Header/Heart/Text"));
             Assert.Equal("2 items", Session.Text("WishlistCanvas/WishlistScrollrect/NumItemsBack/Text"));
@@ -80,7 +74,7 @@ namespace Tests
             Assert.Equal("Elegant Lace Bodycon Party Dress", Shop.Title);
 
             s.Do("click ItemCanvas/Header/CloseButton", "send Main ToggleWishlist", "click " + Shop.Wish + Shop.Earphones + "/DeleteButton");
-            Assert.Equal(new[] { Shop.Lace }, Shop.Rows(Shop.Wish));
+            Assert.Equal(new[] { Shop.Lace }, Session.Rows(Shop.Wish));
             Assert.Equal("1", Session.Text("ProductListCanvas/Header/Heart/Text"));
             Assert.DoesNotContain(Shop.Earphones, Shop.Post("wishlist.php?action=get"));
             s.Do("send Main ToggleWishlist");
@@ -99,7 +93,7 @@ namespace Tests
             string page = Shop.Page(Shop.Earphones) + "Footer/QtyPrice/";
             s.Do("send Main FBLogin", "click " + Shop.List + Shop.Earphones + "/ProductImage",
                 "select " + page + "Qty/Dropdown 1", Shop.Buy(Shop.Earphones), "select " + page + "Qty/Dropdown 0", Shop.Buy(Shop.Earphones));
-            string[] rows = Shop.Rows(Shop.Cart);
+            string[] rows = Session.Rows(Shop.Cart);
             Assert.Equal(2, rows.Length);
             Assert.Equal(Shop.Earphones, rows[0]);
             Assert.StartsWith(Shop.Earphones + "_", rows[1]);
@@ -117,7 +111,7 @@ namespace Tests
             Assert.Matches("\"sku\":\"" + Shop.Earphones + "\"[^}]*\"quantity\":\"3\"", Shop.Post("cart.php?action=get"));
 
             s.Do("click " + Shop.Cart + rows[1] + "/OptionsContainer/PriceQtyDelete/Delete");
-            Assert.Equal(new[] { Shop.Earphones }, Shop.Rows(Shop.Cart));
+            Assert.Equal(new[] { Shop.Earphones }, Session.Rows(Shop.Cart));
             Assert.Equal("1", Session.Text("ProductListCanvas/Header/Cart/Text"));
             Assert.Equal("$48.72 USD", Shop.Total);
             Assert.DoesNotContain(rows[1], Shop.Post("cart.php?action=get"));
@@ -146,7 +140,7 @@ namespace Tests
             Assert.Equal("SUCCESS", Shop.Post("stripe/charge.php", "stripeToken=tok_test1", "extra_discount=10", "total=68.11"));
             s.Start(0);
             Assert.Contains("anim OrderHistoryCanvas FadeIn", s.Do("send Main FBLogin", "send Main ShowOrderHistory"));
-            Assert.Equal(new[] { Shop.Earphones, Shop.Earphones + "_7", Shop.Lace }, Shop.Rows(Shop.Orders));
+            Assert.Equal(new[] { Shop.Earphones, Shop.Earphones + "_7", Shop.Lace }, Session.Rows(Shop.Orders));
             string row = Shop.Orders + Shop.Earphones + "/Information/";
             Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Session.Text(row + "Date/Date").Trim());
             Assert.Equal("2", Session.Text(row + "Quantity/Quantity"));
@@ -222,16 +216,16 @@ namespace Tests
             string back = s.Do("key Escape");
             Assert.Equal(0f, Session.Get<CanvasGroup>("LoadingCanvas").alpha);
             Assert.Contains("anim ItemCanvas FadeOut", back);
-            Assert.False(Shop.Exists(Shop.Page(Shop.Lace)));
+            Assert.False(Session.Exists(Shop.Page(Shop.Lace)));
 
             s.Do("click " + Shop.List + Shop.Earphones + "/ProductImage", Shop.Buy(Shop.Earphones),
                 "click " + Shop.Page(Shop.Earphones) + "ContentScrollRect/ContentLayoutGroup/ImageScrollRect/ImagesLayoutGroup/ScrollImage1");
             Assert.True(Shop.Shown("PhotoZoom"));
             s.Do("key Escape");
             Assert.False(Shop.Shown("PhotoZoom"));
-            Assert.True(Shop.Exists(Shop.Page(Shop.Earphones)));
+            Assert.True(Session.Exists(Shop.Page(Shop.Earphones)));
             s.Do("key Escape");
-            Assert.False(Shop.Exists(Shop.Page(Shop.Earphones)));
+            Assert.False(Session.Exists(Shop.Page(Shop.Earphones)));
 
             s.Do("click ProductListCanvas/Header/MenuButton", "key Escape");
             Assert.Equal(0f, Session.Get<CanvasGroup>("MainMenuCanvas").alpha);
