@@ -157,24 +157,8 @@ public static class Scenes
         new GameObject("Navigator").AddComponent<Navigator>();
     }
 
-    /// <summary>The object at path below parent, making each part that is not there yet.</summary>
-    static GameObject Child(GameObject parent, string path)
-    {
-        var at = parent.transform;
-        foreach (var name in path.Split('/'))
-        {
-            Transform next = null;
-            for (int i = 0; i < at.childCount && next == null; i++)
-                if (at.GetChild(i).name == name) next = at.GetChild(i);
-            if (next == null)
-            {
-                next = new GameObject(name).transform;
-                next.SetParent(at, false);
-            }
-            at = next;
-        }
-        return at.gameObject;
-    }
+    /// <summary>The object at path below parent; the engine's Transform.Find makes each missing part.</summary>
+    static GameObject Child(GameObject parent, string path) => parent.transform.Find(path).gameObject;
 
     static GameObject Prefab(string name, string tag = null)
     {
