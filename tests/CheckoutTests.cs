@@ -42,10 +42,13 @@ namespace Tests
             s.Do("send Main ShowCheckout", "type " + A + "FirstName Ann", "type " + A + "LastName Lee",
                  "type " + A + "Address \"1 Main St\"", "type " + A + "City " + city,
                  "select " + A + "Country 191", "send Main SelectCountry",
-                 "select " + A + "StateProv 4", "send Main SelectProvince", "type " + A + "ZIPPostalCode 90210",
-                 "type " + C + "CardNumber " + card, "select " + C + "ExpirationContainer/ExpirationMonth 11",
-                 "select " + C + "ExpirationContainer/ExpirationYear 1", "type " + C + "SecurityCodeContainer/SecurityCode 123");
+                 "select " + A + "StateProv 4", "send Main SelectProvince", "type " + A + "ZIPPostalCode 90210");
+            FillCard(s, card);
         }
+
+        public static void FillCard(Session s, string card = Good) =>
+            s.Do("type " + C + "CardNumber " + card, "select " + C + "ExpirationContainer/ExpirationMonth 11",
+                 "select " + C + "ExpirationContainer/ExpirationYear 1", "type " + C + "SecurityCodeContainer/SecurityCode 123");
 
         public static string Code(string field) => (string)typeof(Main)
             .GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Session.Get<Main>("Main"));
@@ -88,6 +91,17 @@ namespace Tests
             Assert.Equal(191, Session.Get<Dropdown>(Checkout.A + "Country").value);
             Assert.Equal(4, Session.Get<Dropdown>(Checkout.A + "StateProv").value);
             Assert.Equal("90210", Session.Get<InputField>(Checkout.A + "ZIPPostalCode").text);
+
+            // Paying again without touching the restored dropdowns sends their country and region codes.
+            Checkout.AddToCart(s, "32810000005");
+            Checkout.FillCard(s);
+            Assert.Contains("PaymentSuccessful", s.Do("send Main ShowCheckout", "send Main Validate", "swipe DiscountWheelCanvas/Wheel 9 0 10",
+                                                      "wait 10", "send Main ShareDiscountRefused", "wait 3"));
+            Checkout.NewProcess();
+            s.Start(0);
+            s.Do("send Main FBLogin");
+            orders = Session.Get<Database>("Database").OrdersJSONResponse;
+            Assert.Equal(3, orders.Split("\"state_prov\":\"CA\",\"postal_code\":\"90210\",\"country\":\"US\"").Length - 1);
         }
     }
 

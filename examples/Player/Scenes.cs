@@ -48,6 +48,10 @@ public static class Scenes
         Child(wishlist, "WishlistScrollrect/WishlistContentHolder");
         var cart = new GameObject("CartCanvas");
         Child(cart, "CartScrollRect/CartItemsContainer");
+        // The checkout's Country and StateProv dropdowns: On Value Changed is wired to Main in the editor.
+        var address = Child(new GameObject("CheckoutCanvas"), "FormLayoutGroup/AddressContainer");
+        Child(address, "Country").AddComponent<Dropdown>().onValueChanged.AddListener(_ => main.SelectCountry());
+        Child(address, "StateProv").AddComponent<Dropdown>().onValueChanged.AddListener(_ => main.SelectProvince());
 
         // The discount wheel: a body with triggers round it and a paddle that they pass.
         var wheelCanvas = new GameObject("DiscountWheelCanvas");
