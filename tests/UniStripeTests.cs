@@ -65,6 +65,7 @@ namespace UniStripeTests
             Assert.True(valid("378282246310005", "1234"));    // Amex: 3 or 4
             Assert.True(valid("9000000000000001", "1234"));   // Unknown: 3 or 4
             Assert.False(valid("9000000000000001", "12345"));
+            Assert.False(valid("4242424242424242", "12 "));   // the trimmed CVC is counted
             Assert.False(valid("4242424242424242", "12a"));
             Assert.False(valid("4242424242424242", ""));
             // ValidateCard skips the CVC only when it is null.

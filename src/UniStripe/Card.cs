@@ -253,10 +253,10 @@ namespace UniStripe {
         // Amex and unrecognised brands accept 3 or 4 digits. All other brands accept exactly 3.
         case CardBrand.Amex:
         case CardBrand.Unknown:
-          valid = (cvc.Length == 3 || cvc.Length == 4);
+          valid = (normalizedCvc.Length == 3 || normalizedCvc.Length == 4);
           break;
         default:
-          valid = cvc.Length == 3;
+          valid = normalizedCvc.Length == 3;
           break;
       }
 
