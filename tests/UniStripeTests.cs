@@ -165,6 +165,7 @@ namespace UniStripeTests
             // The card went out through ToJson and came back through Card.FromString.
             Assert.Equal(GoodCard.number, token.card.number);
             Assert.Equal(GoodCard.cvc, token.card.cvc);
+            Assert.Equal((GoodCard.expMonth, GoodCard.expYear), (token.card.expMonth, token.card.expYear));
         }
 
         [Fact]

@@ -103,7 +103,7 @@ namespace Tests
             Assert.Equal("2", Session.Text("ProductListCanvas/Header/Cart/Text"));
             Assert.Contains("\"sku\":\"" + rows[1] + "\"", Shop.Post("cart.php?action=get"));
 
-            s.Do("key Escape", "send Main ShowCart");
+            s.Do("send Main ShowCart");   // the product's page stays open under the cart
             Assert.True(Shop.Shown("CartCanvas"));
             s.Do("select " + Shop.Qty(rows[0]) + " 2");
             Assert.Equal("$48.72", Shop.Price(rows[0]));
@@ -116,9 +116,11 @@ namespace Tests
             Assert.Equal("$48.72 USD", Shop.Total);
             Assert.DoesNotContain(rows[1], Shop.Post("cart.php?action=get"));
 
-            s.Do("click " + Shop.Cart + Shop.Earphones + "/ProductImage");
+            Assert.DoesNotContain("exception", s.Do("click " + Shop.Cart + Shop.Earphones + "/ProductImage"));
             Assert.False(Shop.Shown("CartCanvas"));
             Assert.Equal("Wireless Bluetooth Earphones with Charging Case", Shop.Title);
+            Assert.Equal("$16.24", Session.Text(page + "Price/TextPrice"));
+            Assert.True(Session.Get<Button>(page + "Add To Cart").interactable);
             s.Do("click ItemCanvas/Header/CloseButton", "send Main ShowCart", "send Main HideCart");
             Assert.False(Shop.Shown("CartCanvas"));
         }

@@ -26,7 +26,7 @@ namespace com.onevcat.UniStripe
 
         public static void _CreateToken(string cardJson, string uuid)
         {
-            string number = string.Empty;
+            string number = string.Empty, cvc = null;
             int expMonth = 0, expYear = 0;
             try
             {
@@ -36,6 +36,7 @@ namespace com.onevcat.UniStripe
                     number = ReadString(card, "number");
                     int.TryParse(ReadString(card, "expMonth"), out expMonth);
                     int.TryParse(ReadString(card, "expYear"), out expYear);
+                    cvc = ReadString(card, "cvc");
                 }
             }
             catch (JsonException) { }
@@ -57,7 +58,8 @@ namespace com.onevcat.UniStripe
                 {
                     tokenId = "tok_" + RandomId(24),
                     liveMode = 0,
-                    card = cardJson,
+                    card = JsonSerializer.Serialize(new { number, expMonth = expMonth.ToString(CultureInfo.InvariantCulture),
+                        expYear = expYear.ToString(CultureInfo.InvariantCulture), cvc }),   // as Card.FromString reads it
                     created = DateTime.Now.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture)
                 }, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
                 message += "&token=" + Uri.EscapeDataString(token);
@@ -65,12 +67,14 @@ namespace com.onevcat.UniStripe
             UnityPlayer.UnitySendMessage("UniStripeManager", "OnTokenCreated", message);
         }
 
-        // Numbers and strings alike (the card's JSON writes the month and year as numbers).
+        // Numbers and strings alike (the card's JSON writes the month and year as numbers); null for null.
         static string ReadString(JsonElement obj, string key)
         {
             JsonElement value;
             if (obj.ValueKind != JsonValueKind.Object || !obj.TryGetProperty(key, out value))
                 return string.Empty;
+            if (value.ValueKind == JsonValueKind.Null)
+                return null;
             return value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText();
         }
 

@@ -23,7 +23,7 @@ namespace UnityEngine
         internal static void BeginFrame() { screen = new List<string>(); fields = 0; clicked = false; any = false; }
         internal static void EndFrame()
         {
-            if (any) lastScreen = screen;
+            lastScreen = screen;   // what this frame drew, nothing when no OnGUI ran
             if (click != null && any)
             {
                 if (!clicked) ConsoleDevice.Print("no gui button \"" + click + "\"");

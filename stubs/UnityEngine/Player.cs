@@ -449,13 +449,19 @@ namespace UnityEngine
             GUI.BeginFrame();
             Broadcast("OnGUI");
             GUI.EndFrame();
+            EndOfFrame();
+            Input.EndFrame();
+        }
+
+        // The end of a frame; the console device also ends with it the frame a command came in.
+        internal static void EndOfFrame()
+        {
             RunDestroys();                 // as in Unity, destroyed objects are gone before WaitForEndOfFrame resumes
             inEndOfFrame = true;
             RunRoutines(true);
             inEndOfFrame = false;
             RunDestroys();
             if (pendingScene >= 0) { int s = pendingScene; pendingScene = -1; LoadScene(s); }
-            Input.EndFrame();
         }
 
         static void RunDestroys()
