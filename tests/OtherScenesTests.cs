@@ -62,7 +62,9 @@ namespace Tests
         {
             using var s = new Session(1);
             Card(s, "4242424242424242", "12", "2099", "123", "Create Token With Customized Card");
-            Card(s, "4242424242424242", "12", "2099", "123", "Verify Customized Card");
+            string shown = Card(s, "4242424242424242", "12", "2099", "123", "Verify Customized Card");
+            Assert.Contains("Valid Card", shown);
+            Assert.Contains("Got Token", shown);
             string reset = s.Do("gui-click Reset", "gui");
             Assert.DoesNotContain("Valid Card", reset);
             Assert.DoesNotContain("Got Token", reset);

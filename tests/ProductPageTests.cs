@@ -55,10 +55,12 @@ namespace Tests
             Assert.True(GameObject.Find(Page.Item("32810000002")) == null);
 
             Page.Open(s, "32810000001");
-            Page.Pick(s, "32810000001", "Color", "100102");
+            Page.Pick(s, "32810000001", "Size", "L");                                // out of option order
             Assert.False(Page.Priced("32810000001"));                                // one of two picked
             Assert.False(Session.Get<Button>(Page.Item("32810000001") + "/Footer/QtyPrice/Add To Cart").interactable);
-            Page.Pick(s, "32810000001", "Size", "XL");
+            Page.Pick(s, "32810000001", "Color", "100102");
+            Assert.Equal("$15.92", Page.Price("32810000001"));                      // (15.99 + 1) x 0.75 = 12.74, x 1.25 = 15.925
+            Page.Pick(s, "32810000001", "Size", "XL");                               // replaces L
             Assert.Equal("$16.86", Page.Price("32810000001"));                      // (15.99 + 2) x 0.75 x 1.25
             s.Do("key Escape");
 
@@ -153,20 +155,6 @@ namespace Tests
 
     public class ProductPagePriceRules
     {
-        // The server's markup; the SKU of the ids in option order, whatever the order picked; a new
-        // pick replaces its option's choice.
-        [Fact]
-        public void TheChosenSkuIsPricedWithTheMarkup()
-        {
-            using var s = new Session(0, "--markup", "1.5");
-            Page.Open(s, "32810000001");
-            Page.Pick(s, "32810000001", "Size", "L");
-            Page.Pick(s, "32810000001", "Color", "100101");
-            Assert.Equal("$19.11", Page.Price("32810000001"));                      // (15.99 + 1) x 0.75 = 12.74, x 1.5
-            Page.Pick(s, "32810000001", "Size", "XL");
-            Assert.Equal("$20.24", Page.Price("32810000001"));                      // 13.49 x 1.5
-        }
-
         // A page whose SKUs carry no actSkuCalPrice (no promotion): the first skuCalPrice is used.
         [Fact]
         public void WithoutAnActSkuCalPriceTheFirstSkuCalPriceIsUsed()

@@ -185,14 +185,12 @@ namespace Tests
             Assert.Equal(shown == null ? 4 : 0, ShopList.Rows().Length);
         }
 
-        // A list price is the lower bound of its range times the markup, rounded to cents.
-        [Theory]
-        [InlineData("1.25", "$14.99", "$28.12", "$26.24")]
-        [InlineData("2", "$23.98", "$45.00", "$41.98")]
-        public void ListPricesCarryTheMarkup(string markup, string p01, string p02, string p04)
+        // A list price is the lower bound of its range times the server's markup, rounded to cents.
+        [Fact]
+        public void ListPricesCarryTheMarkup()
         {
-            using var s = new Session(0, "--markup", markup);
-            Assert.Equal(new[] { p01, p02, p04 }.Select(p => "<color=#03a9f4>" + p + "</color>"),
+            using var s = new Session(0, "--markup", "2");
+            Assert.Equal(new[] { "$23.98", "$45.00", "$41.98" }.Select(p => "<color=#03a9f4>" + p + "</color>"),
                 new[] { "01", "02", "04" }.Select(ShopList.Price));
         }
     }

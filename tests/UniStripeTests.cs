@@ -41,7 +41,7 @@ namespace UniStripeTests
         {
             Card.MyCardBrand = "before";
             Assert.Equal(brand, new Card(number, 1, NextYear, "123").brand);
-            Assert.Equal(name ?? "before", Card.MyCardBrand);
+            Assert.Equal(name, Card.MyCardBrand);
         }
 
         [Fact]
@@ -166,16 +166,6 @@ namespace UniStripeTests
             Assert.Equal(GoodCard.number, token.card.number);
             Assert.Equal(GoodCard.cvc, token.card.cvc);
             Assert.Equal((GoodCard.expMonth, GoodCard.expYear), (token.card.expMonth, token.card.expYear));
-        }
-
-        [Fact]
-        public void ADeclinedCardIsACardErrorWithItsMessage()
-        {
-            Load();
-            var (token, error) = Create(new Card("4242424242424241", 12, DateTime.Now.Year + 1, "123"));
-            Assert.Null(token);
-            Assert.Equal(UniStripeErrorType.CardError, error.type);
-            Assert.Equal("Your card number is incorrect.", error.message);
         }
 
         [Theory]

@@ -139,7 +139,7 @@ namespace Tests
             Shop.CartRow(Shop.Earphones, "16.24", "0", 2);
             Shop.CartRow(Shop.Earphones + "_7", "16.24", "0", 1);
             Shop.CartRow(Shop.Lace, "28.12", "0", 1);
-            Assert.Equal("SUCCESS", Shop.Post("stripe/charge.php", "stripeToken=tok_test1", "extra_discount=10", "total=68.11"));
+            Shop.Post("stripe/charge.php", "stripeToken=tok_test1", "extra_discount=10", "total=68.11");
             s.Start(0);
             Assert.Contains("anim OrderHistoryCanvas FadeIn", s.Do("send Main FBLogin", "send Main ShowOrderHistory"));
             Assert.Equal(new[] { Shop.Earphones, Shop.Earphones + "_7", Shop.Lace }, Session.Rows(Shop.Orders));

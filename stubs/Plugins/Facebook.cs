@@ -84,8 +84,6 @@ namespace Facebook.Unity
             });
         }
 
-        public static void LogOut() => AccessToken.CurrentAccessToken = null;
-
         // "/me?fields=..." answers the signed-in user's JSON; "/me/picture" a blank picture.
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {

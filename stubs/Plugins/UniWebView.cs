@@ -52,7 +52,7 @@ public class UniWebView : MonoBehaviour
     public UniWebViewEdgeInsets insets;
 
     string html;            // the page, null while loading
-    bool requested, shown, printed, spinner;
+    bool requested, shown, printed;
     readonly Func<string> page;
     readonly Action<string> open;
 
@@ -63,7 +63,7 @@ public class UniWebView : MonoBehaviour
         if (!requested && !string.IsNullOrEmpty(url)) { Load(); Show(); }
     }
 
-    public void SetShowSpinnerWhenLoading(bool show) => spinner = show;
+    public void SetShowSpinnerWhenLoading(bool show) { }
 
     public void Load() => Load(url);
     public void Load(string aUrl)
@@ -114,13 +114,6 @@ public class UniWebView : MonoBehaviour
         ConsoleDevice.WebOpen = open;
         ConsoleDevice.Print("webview shown");
         PrintPage();
-        finishAction?.Invoke();
-    }
-
-    public void Hide(bool fade = false, UniWebViewTransitionEdge direction = UniWebViewTransitionEdge.None, float duration = 0.4f, Action finishAction = null)
-    {
-        shown = false;
-        Forget();
         finishAction?.Invoke();
     }
 

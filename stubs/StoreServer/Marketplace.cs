@@ -276,7 +276,6 @@ namespace StoreServer
         {
             string json = Json.Obj(("ip", r.ClientAddress), ("hostname", "localhost"), ("city", string.Empty),
                 ("region", string.Empty), ("country", _settings.Country), ("loc", string.Empty), ("org", string.Empty));
-            if (r.Path == "/json") return Response.Json(json);
             if (r.Path != "/") return Response.NotFound();
             // The page shows the details as HTML-escaped JSON, one field a line, as "key": "value".
             string pretty = json.Substring(1, json.Length - 2).Replace("\",\"", "\",\n  \"").Replace("\":\"", "\": \"");

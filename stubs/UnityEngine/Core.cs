@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isPlaying => true;
-        public static bool isEditor => false;
         public static int targetFrameRate { get; set; } = -1;
         public static string persistentDataPath
         {
@@ -64,12 +63,9 @@ namespace UnityEngine
         static double t, unscaled;
         public static float time => (float)t;
         public static float unscaledTime => (float)unscaled;
-        public static float realtimeSinceStartup => (float)unscaled;
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => (float)Step * timeScale;
-        public static float unscaledDeltaTime => (float)Step;
         public static float fixedDeltaTime { get; set; } = (float)Step;
-        public static int frameCount => Player.frame;
         internal static void Advance() { t += Step * timeScale; unscaled += Step; }
         internal static void Reset() { t = unscaled = 0; timeScale = 1f; fixedDeltaTime = (float)Step; }
     }
@@ -86,35 +82,26 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
-        internal static bool mouseHeld, mouseDown, mouseUp, nextMouseDown, nextMouseUp;
+        internal static bool mouseHeld;
         internal static float mouseX, mouseY;
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
-        public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
-        public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
         public static float GetAxis(string axisName) => axisName == "Mouse X" ? mouseX : axisName == "Mouse Y" ? mouseY : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-        public static Vector3 mousePosition => Vector3.zero;
-        public static bool anyKeyDown => down.Count > 0 || mouseDown;
 
         internal static void PressKey(KeyCode key) => next.Add(key);
         internal static void BeginFrame()
         {
             down.Clear(); down.UnionWith(next); next.Clear();
-            mouseDown = nextMouseDown; mouseUp = nextMouseUp; nextMouseDown = nextMouseUp = false;
         }
-        internal static void EndFrame() { down.Clear(); mouseDown = mouseUp = false; }
-        internal static void Reset() { down.Clear(); next.Clear(); mouseHeld = mouseDown = mouseUp = nextMouseDown = nextMouseUp = false; mouseX = mouseY = 0; }
+        internal static void EndFrame() => down.Clear();
+        internal static void Reset() { down.Clear(); next.Clear(); mouseHeld = false; mouseX = mouseY = 0; }
     }
 
     public static class Debug
     {
         public static void Log(object message) => ConsoleDevice.Print(message?.ToString() ?? "Null");
         public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => ConsoleDevice.Print("warning: " + (message?.ToString() ?? "Null"));
         public static void LogError(object message) => ConsoleDevice.Print("error: " + (message?.ToString() ?? "Null"));
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Player.LogException(exception);
@@ -239,11 +226,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute, loop, playOnAwake = true;
-        public float volume = 1f;
         public bool isPlaying => false;
         public void Play() { }
         public void Stop() { }
-        public void PlayOneShot(AudioClip clip) { }
     }
 
     public sealed class AudioClip : Object

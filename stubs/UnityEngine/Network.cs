@@ -200,11 +200,7 @@ namespace UnityEngine.Networking
         }
 
         public bool isDone => result != null;
-        public long responseCode => result?.status ?? 0;
-        public bool isNetworkError => result?.networkError != null;
-        public bool isHttpError => result != null && result.status >= 400;
         public string error => result?.networkError;
-        public string GetResponseHeader(string name) => result != null && result.headers.TryGetValue(name.ToUpperInvariant(), out string v) ? v : null;
         public void Dispose() { }
     }
 }

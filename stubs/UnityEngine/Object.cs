@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Player.Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Player.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Player.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = !target ? null : target is Component c ? c.gameObject : (target as GameObject)?.U;
@@ -286,7 +285,6 @@ namespace UnityEngine
         }
 
         List<Transform> Siblings => parentT != null ? parentT.children : null;
-        public int GetSiblingIndex() => Siblings != null ? Siblings.IndexOf(this) : Player.roots.IndexOf(go);
         public void SetSiblingIndex(int index)
         {
             if (Siblings == null) return;
@@ -344,7 +342,6 @@ namespace UnityEngine
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
             return StartCoroutine((IEnumerator)m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null));
         }
-        public void StopAllCoroutines() => Player.StopRoutines(r => r.owner == this);
         public void StopCoroutine(Coroutine c) => Player.StopRoutines(r => r.handle == c);
 
         public void Invoke(string methodName, float time) => Player.invokes.Add(new Player.Invocation { owner = this, method = methodName, time = Time.time + time, rate = -1 });
@@ -352,7 +349,6 @@ namespace UnityEngine
             Player.invokes.Add(new Player.Invocation { owner = this, method = methodName, time = Time.time + time, rate = repeatRate });
         public void CancelInvoke() => Player.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => Player.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => Player.invokes.Exists(i => i.owner == this && i.method == methodName);
     }
 
     public class ScriptableObject : Object
@@ -380,7 +376,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     // Attributes the scripts carry
@@ -394,15 +389,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public int buildIndex { get; internal set; }
-    }
-
     public static class SceneManager
     {
         // Takes effect at the end of the frame, as in Unity.
         public static void LoadScene(int sceneBuildIndex) => Player.pendingScene = sceneBuildIndex;
-        public static Scene GetActiveScene() => new Scene { buildIndex = Player.currentScene };
     }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         public float angularDrag = 0.05f;
         public float inertia = 1f;
         public float rotation;               // degrees
-        public float mass = 1f, gravityScale = 1f;
-        public Vector2 velocity;
         [NonSerialized] internal float torque;
         [NonSerialized] internal bool sleeping;
 
@@ -26,9 +24,6 @@ namespace UnityEngine
             sleeping = false;
         }
         public bool IsSleeping() => sleeping;
-        public bool IsAwake() => !sleeping;
-        public void Sleep() { sleeping = true; angularVelocity = 0f; }
-        public void WakeUp() => sleeping = false;
     }
 
     public class Collider2D : Behaviour

@@ -47,7 +47,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -130,7 +129,6 @@ namespace UnityEngine.UI
             options.Clear();
             m_Value = 0;
         }
-        public void AddOptions(List<string> texts) { foreach (string t in texts) options.Add(new OptionData(t)); }
     }
 
     // verticalNormalizedPosition is 1 at the top: with a content it is 1 - the content's y / its height,
@@ -160,6 +158,6 @@ namespace UnityEngine.UI
     }
 
     public class GraphicRaycaster : Behaviour { }
-    public class Shadow : Behaviour { public Color effectColor = new Color(0, 0, 0, 0.5f); }
+    public class Shadow : Behaviour { }
     public class Outline : Shadow { }
 }
