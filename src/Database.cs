@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class Database : MonoBehaviour
 {
@@ -24,7 +25,7 @@ public class Database : MonoBehaviour
     {
         CoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/wishlist.php?action=add";
+        string URL = "https://www.storefront.example/mobile_app/wishlist.php?action=add";
 
             WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
@@ -40,13 +41,14 @@ public class Database : MonoBehaviour
 
         CoroutineRunning = false;
         JSONResponse = Website.text;
+        Website.Dispose();
 	}
 
     public IEnumerator WishlistDelete(string SKU)
     {
         CoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/wishlist.php?action=delete";
+        string URL = "https://www.storefront.example/mobile_app/wishlist.php?action=delete";
 
             WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
@@ -58,6 +60,7 @@ public class Database : MonoBehaviour
         if (!string.IsNullOrEmpty(Website.error)) {
 			print(Website.error);
 		}
+        Website.Dispose();
 
         CoroutineRunning = false;
 	}
@@ -66,7 +69,7 @@ public class Database : MonoBehaviour
     {
         CoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/wishlist.php?action=get";
+        string URL = "https://www.storefront.example/mobile_app/wishlist.php?action=get";
 
             WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
@@ -76,11 +79,13 @@ public class Database : MonoBehaviour
 		yield return Website;
         if (!string.IsNullOrEmpty(Website.error)) {
 			print(Website.error);
+            JSONResponse = string.Empty;
 		}
         else
         {
             JSONResponse = Website.text;
         }
+        Website.Dispose();
 
         CoroutineRunning = false;
 	}
@@ -89,14 +94,14 @@ public class Database : MonoBehaviour
     {
         CoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/cart.php?action=add";
+        string URL = "https://www.storefront.example/mobile_app/cart.php?action=add";
 
             WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
             form.AddField("sku", SKU);
             form.AddField("title", title);
             form.AddField("image", ImageURL);
-            form.AddField("price", ZenrerelPrice.ToString());
+            form.AddField("price", ZenrerelPrice.ToString(CultureInfo.InvariantCulture));
             form.AddField("shipping", Shipping);
             form.AddField("option1", Option1);
             form.AddField("choice1", Choice1);
@@ -112,6 +117,7 @@ public class Database : MonoBehaviour
         if (!string.IsNullOrEmpty(Website.error)) {
             print(Website.error);
         }
+        Website.Dispose();
 
         CoroutineRunning = false;
     }
@@ -120,7 +126,7 @@ public class Database : MonoBehaviour
     {
         CoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/cart.php?action=delete";
+        string URL = "https://www.storefront.example/mobile_app/cart.php?action=delete";
 
             WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
@@ -132,6 +138,7 @@ public class Database : MonoBehaviour
         if (!string.IsNullOrEmpty(Website.error)) {
             print(Website.error);
         }
+        Website.Dispose();
 
         CoroutineRunning = false;
     }
@@ -140,12 +147,12 @@ public class Database : MonoBehaviour
     {
         CoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/cart.php?action=update";
+        string URL = "https://www.storefront.example/mobile_app/cart.php?action=update";
 
             WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
             form.AddField("sku", SKU);
-            form.AddField("price", ZenrerelPrice.ToString());
+            form.AddField("price", ZenrerelPrice.ToString(CultureInfo.InvariantCulture));
             form.AddField("shipping", Shipping);
             form.AddField("quantity", Quantity);
 
@@ -155,6 +162,7 @@ public class Database : MonoBehaviour
         if (!string.IsNullOrEmpty(Website.error)) {
             print(Website.error);
         }
+        Website.Dispose();
 
         CoroutineRunning = false;
     }
@@ -163,7 +171,7 @@ public class Database : MonoBehaviour
     {
         CartCoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/cart.php?action=get";
+        string URL = "https://www.storefront.example/mobile_app/cart.php?action=get";
 
         WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
@@ -173,11 +181,13 @@ public class Database : MonoBehaviour
         yield return Website;
         if (!string.IsNullOrEmpty(Website.error)) {
             print(Website.error);
+            JSONResponse = string.Empty;
         }
         else
         {
             JSONResponse = Website.text;
         }
+        Website.Dispose();
 
         CartCoroutineRunning = false;
     }
@@ -186,7 +196,7 @@ public class Database : MonoBehaviour
     {
         OrderHistoryCoroutineRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/orders.php?action=get";
+        string URL = "https://www.storefront.example/mobile_app/orders.php?action=get";
 
         WWWForm form = new WWWForm();
             form.AddField("user_id", Login.UserID);
@@ -196,12 +206,14 @@ public class Database : MonoBehaviour
         yield return OrdersWebsite;
         if (!string.IsNullOrEmpty(OrdersWebsite.error)) {
             print(OrdersWebsite.error);
+            OrdersJSONResponse = string.Empty;
         }
 
         else
         {
             OrdersJSONResponse = OrdersWebsite.text;
         }
+        OrdersWebsite.Dispose();
 
         OrderHistoryCoroutineRunning = false;
     }
@@ -210,13 +222,20 @@ public class Database : MonoBehaviour
     {
         GetSystemStatusRunning = true;
 
-        string URL = "http://www.storefront.example/mobile_app/system.php?action=get_status";
+        string URL = "https://www.storefront.example/mobile_app/system.php?action=get_status";
 
         WWW Website = new WWW(URL);
 
         yield return Website;
-
-        SystemResponse = Website.text;
+        if (!string.IsNullOrEmpty(Website.error)) {
+            print(Website.error);
+            SystemResponse = string.Empty;
+        }
+        else
+        {
+            SystemResponse = Website.text;
+        }
+        Website.Dispose();
 
         GetSystemStatusRunning = false;
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -110,6 +111,7 @@ public class Login : MonoBehaviour
 			WishlistPrefabClone.name = SKU.ToString();
 
 			GameObject.Find("WishlistContentHolder/" + SKU.ToString() + "/ProductImage/Button").GetComponent<RawImage>().texture = MyImageURL.texture;
+			MyImageURL.Dispose();
 
 			// Hooks up this row's buttons by SKU, so it must come after the clone has been named.
 			MainScript.SetWishlistAction(SKU.ToString(), ImageURL);
@@ -217,6 +219,7 @@ public class Login : MonoBehaviour
 			CartPrefabClone.name = SKU.ToString();
 
 			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
+			MyImageURL.Dispose();
 
 			// An empty choice leaves that option row as the prefab has it, so items with fewer
 			// options show fewer filled rows.
@@ -238,18 +241,18 @@ public class Login : MonoBehaviour
 				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option3/ChoiceName").GetComponent<Text>().text = Choice3;
 			}
 
-			// The line price is unit price times quantity, e.g. "12.50" × "3" gives $37.50.
-			// float.Parse and int.Parse go by the device culture and throw on an empty or
-			// malformed value, which stops the whole coroutine.
-			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Price").GetComponent<Text>().text = "$" + (float.Parse(ZenrerelPrice) * int.Parse(Quantity)).ToString("F2");
+			// The line price is unit price times quantity, e.g. "12.50" × "3" gives $37.50. The
+			// server's dot-decimal prices are read and written in the invariant culture; float.Parse
+			// and int.Parse throw on an empty or malformed value, which stops the whole coroutine.
+			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Price").GetComponent<Text>().text = "$" + (float.Parse(ZenrerelPrice, CultureInfo.InvariantCulture) * int.Parse(Quantity)).ToString("F2", CultureInfo.InvariantCulture);
 
 			// Only the exact string "0.00" counts as free. Any other text is parsed and multiplied
-			// by quantity, without F2 formatting.
+			// by quantity.
 			if(Shipping == "0.00")
 			{
 				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "Free Shipping";
 			} else {
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping) * int.Parse(Quantity)) + " Shipping";
+				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping, CultureInfo.InvariantCulture) * int.Parse(Quantity)).ToString("F2", CultureInfo.InvariantCulture) + " Shipping";
 			}
 
 			// Dropdown index 0 stands for quantity 1, so a quantity of 3 selects index 2.
@@ -258,7 +261,7 @@ public class Login : MonoBehaviour
 				{
 					// The lambda captures this item's strings and the quantity as it was loaded,
 					// not the newly chosen dropdown value.
-					MainScript.ChangeCartQuantity(SKU, Title, ImageURL, float.Parse(ZenrerelPrice), Shipping, Option1, Choice1, Option2, Choice2, Option3, Choice3, int.Parse(Quantity));
+					MainScript.ChangeCartQuantity(SKU, Title, ImageURL, float.Parse(ZenrerelPrice, CultureInfo.InvariantCulture), Shipping, Option1, Choice1, Option2, Choice2, Option3, Choice3, int.Parse(Quantity));
 				});
 			MainScript.SetCartDeleteAction(SKU);
 			MainScript.SetCartButtonAction(SKU, ImageURL);
@@ -374,13 +377,12 @@ public class Login : MonoBehaviour
 				yield return MyImageURL;
 			}
 
-			// The position comes from CartPrefab, not OrderHistoryPrefab. Since SetParent keeps
-			// local values (false), that position is what the row starts from.
-			GameObject OrderHistoryItemPrefabClone = Instantiate(OrderHistoryPrefab, CartPrefab.transform.position, Quaternion.identity) as GameObject;
+			GameObject OrderHistoryItemPrefabClone = Instantiate(OrderHistoryPrefab, OrderHistoryPrefab.transform.position, Quaternion.identity) as GameObject;
 			OrderHistoryItemPrefabClone.transform.SetParent(GameObject.Find("OrderHistoryCanvas/ScrollRect/Container").transform, false);
 			OrderHistoryItemPrefabClone.name = SKU.ToString();
 
 			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
+			MyImageURL.Dispose();
 
 			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Date/Date").GetComponent<Text>().text = PurchaseDate;
 			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Quantity/Quantity").GetComponent<Text>().text = Quantity;
@@ -423,10 +425,10 @@ public class Login : MonoBehaviour
 			if(Province != 1000)
 			{
 				// Enables the dropdown before setting its value. GameObject.Find only finds active
-				// objects, so this relies on StateProv already being active when it is searched
-				// for.
-				GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-				GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+				// objects, so StateProv and StateProvText, which may be hidden, are found through
+				// their parent.
+				GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+				GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
 				GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").GetComponent<Dropdown>().value = Province;
 			} else {
 				GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").GetComponent<InputField>().text = ProvinceCode;
@@ -439,8 +441,9 @@ public class Login : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Copies the saved details into the static fields. If no file exists, it writes one holding
-	/// only the current UserID, so later runs read that back.
+	/// Copies the saved details into the static fields when the file is the signed-in user's. If no
+	/// file exists, or it is another user's, it writes one holding only the current UserID, so later
+	/// runs read that back.
 	/// </summary>
 	public void LoadUserInfo()
 	{
@@ -448,7 +451,7 @@ public class Login : MonoBehaviour
 		// true by the time the wait loop checks it.
 		UserInfoLoaded = false;
 
-		if(File.Exists(Application.persistentDataPath + "/userinfo.json")) 
+		if(File.Exists(Application.persistentDataPath + "/userinfo.json") && JsonUtility.FromJson<PlayerData>(File.ReadAllText(Application.persistentDataPath + "/userinfo.json")).StoredUserID == UserID) 
 		{
 			// Fields missing from the file come back as null for strings and 0 for ints.
 			PlayerData data = JsonUtility.FromJson<PlayerData>(File.ReadAllText(Application.persistentDataPath + "/userinfo.json"));

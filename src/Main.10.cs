@@ -8,8 +8,9 @@ public partial class Main : MonoBehaviour {
         //figure out what they selected
         int temp = GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/Country").GetComponent<Dropdown>().value;
 
-        //empty province/state dropdown
-        GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").GetComponent<Dropdown>().ClearOptions();
+        //empty province/state dropdown (GameObject.Find sees active objects only, so StateProv and
+        //StateProvText, which may be hidden, are found through their parent wherever they are shown or hidden)
+        GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").GetComponent<Dropdown>().ClearOptions();
 
         // The case numbers are positions in the Country dropdown's option list, so the Country
         // options must stay in exactly this order. Inserting, removing or reordering an option
@@ -634,8 +635,8 @@ public partial class Main : MonoBehaviour {
             // True only while the StateProv dropdown is the active input; the else branch sets it
             // false when the free-text field is shown instead.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // The caption is set by hand to the first option that is added below. Adding entries
             // straight to options does not redraw the caption, so this text and the first Add must
             // name the same region.
@@ -683,8 +684,8 @@ public partial class Main : MonoBehaviour {
             // flag, swap the two inputs, set the caption, read Province, fill the list, set the
             // default code.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // This caption must match the first option added below ("Acre").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Acre";
 
@@ -726,8 +727,8 @@ public partial class Main : MonoBehaviour {
         else if (temp == 32) {
             // Canada, index 32.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below ("Alberta").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Alberta";
 
@@ -759,8 +760,8 @@ public partial class Main : MonoBehaviour {
             // branches activate it first. In every branch the read still comes before the options
             // are added.
             Province = GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").GetComponent<Dropdown>().value;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below.
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Andaman and Nicobar Islands";
 
@@ -811,8 +812,8 @@ public partial class Main : MonoBehaviour {
         else if (temp == 86) {
             // Italy, index 86.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below ("Agrigento").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Agrigento";
 
@@ -937,8 +938,8 @@ public partial class Main : MonoBehaviour {
         else if (temp == 88) {
             // Japan, index 88.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below ("Aichi").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Aichi";
 
@@ -1001,8 +1002,8 @@ public partial class Main : MonoBehaviour {
         else if (temp == 113) {
             // Mexico, index 113.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below ("Aguascalientes").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Aguascalientes";
 
@@ -1049,8 +1050,8 @@ public partial class Main : MonoBehaviour {
         else if (temp == 179) {
             // Thailand, index 179.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below ("Amnat Charoen").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Amnat Charoen";
 
@@ -1143,8 +1144,8 @@ public partial class Main : MonoBehaviour {
         else if (temp == 191) {
             // United States, index 191.
             DropDownCountrySelected = true;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(true);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below ("Alabama").
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv/Label").GetComponent<Text>().text = "Alabama";
 
@@ -1227,8 +1228,8 @@ public partial class Main : MonoBehaviour {
             // Any country with no region list falls through to here. The region is typed into the
             // free-text field instead.
             DropDownCountrySelected = false;
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").SetActive(false);
-            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProvText").SetActive(true);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(false);
+            GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(true);
             // 1000 is larger than any list built above (the longest, Italy, has about 110
             // entries), so it cannot be mistaken for a real option index.
             Province = 1000;

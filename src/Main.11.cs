@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -650,11 +651,11 @@ private void UpdateCartTotal() {
         }
         
         // Only "$" signs are removed. Any other character left, such as a thousands separator or
-        // currency word, reaches float.Parse. That call uses the current culture and throws
-        // FormatException if the text is not a number, which stops the update before either label
-        // is written.
+        // currency word, reaches float.Parse. The labels are written with a decimal point, so it
+        // reads them in the invariant culture; it throws FormatException if the text is not a
+        // number, which stops the update before either label is written.
         TempItemPrice = Regex.Replace(ActualPrice.ToString(), @"\$", string.Empty);
-        TotalCartPrice += float.Parse(TempItemPrice);
+        TotalCartPrice += float.Parse(TempItemPrice, CultureInfo.InvariantCulture);
     }
 
     // Calc Item Total Shipping
@@ -674,11 +675,11 @@ private void UpdateCartTotal() {
             // space before "Shipping" for the remainder to parse.
             TempItemShipping = Regex.Replace(ActualPrice.ToString(), @"\$", string.Empty);
             TempItemShipping = Regex.Replace(TempItemShipping, @" Shipping", string.Empty);
-            TotalCartShipping += float.Parse(TempItemShipping);
+            TotalCartShipping += float.Parse(TempItemShipping, CultureInfo.InvariantCulture);
         } else {
             // Parsing "0" here adds zero, keeping both branches on the same accumulation path.
             TempItemShipping = "0";
-            TotalCartShipping += float.Parse(TempItemShipping);
+            TotalCartShipping += float.Parse(TempItemShipping, CultureInfo.InvariantCulture);
         }
     }
     
@@ -687,12 +688,12 @@ private void UpdateCartTotal() {
     TotalPrice = TotalCartPrice + TotalCartShipping;
 
     // Display Grand Total
-    GameObject.Find("CartCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + TotalPrice.ToString("F2") + " USD";
+    GameObject.Find("CartCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + TotalPrice.ToString("F2", CultureInfo.InvariantCulture) + " USD";
     // Both the cart and checkout headers are written with the same format so the two screens
     // always show the same amount. ToString("F2") rounds to two decimals; for example, 17.499
     // shows as "17.50". GameObject.Find returns null for inactive objects, so both canvases must
     // be reachable here or the assignment throws.
-    GameObject.Find("CheckoutCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + TotalPrice.ToString("F2") + " USD";
+    GameObject.Find("CheckoutCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + TotalPrice.ToString("F2", CultureInfo.InvariantCulture) + " USD";
 }
 
 public void Validate() {

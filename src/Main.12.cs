@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Facebook.Unity;
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -92,7 +93,8 @@ public partial class Main : MonoBehaviour {
 
     private void ChargeCard(string FirstName, string LastName, string Address, string Address2, string City, string CountryCode, string ProvinceCode, string ZipPostalCode, string Email, string Phone){ StartCoroutine(ChargeCardCo(FirstName, LastName, Address, Address2, City, CountryCode, ProvinceCode, ZipPostalCode, Email, Phone)); }
     IEnumerator ChargeCardCo(string FirstName, string LastName, string Address, string Address2, string City, string CountryCode, string ProvinceCode, string ZipPostalCode, string Email, string Phone){
-        TotalPrice = TotalPrice - (TotalPrice * (ExtraDiscount /100));
+        // The discounted total is this charge's own, so a refused charge leaves TotalPrice whole for the next try.
+        float ChargedPrice = TotalPrice - (TotalPrice * (ExtraDiscount /100));
         WWWForm form = new WWWForm();
 
         form.AddField("stripeToken", _token);
@@ -107,8 +109,8 @@ public partial class Main : MonoBehaviour {
         form.AddField("country", CountryCode);
         form.AddField("email", Email);
         form.AddField("phone", Phone);
-        form.AddField("extra_discount", ExtraDiscount.ToString());
-        form.AddField("total", TotalPrice.ToString("F2"));
+        form.AddField("extra_discount", ExtraDiscount.ToString(CultureInfo.InvariantCulture));
+        form.AddField("total", ChargedPrice.ToString("F2", CultureInfo.InvariantCulture));
 
         OptimizeFPSScript.IncreaseFPS();
         GameObject.Find("DiscountWheelCanvas/Loading").GetComponent<Image>().enabled = true; GameObject.Find("DiscountWheelCanvas/Loading").GetComponent<Animation>().enabled = true;
@@ -120,8 +122,8 @@ public partial class Main : MonoBehaviour {
         if (www.text.Contains ("SUCCESS")) {
             Audio.clip = Ding;
             Audio.Play(); 
-            GameObject.Find("CartCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + TotalPrice.ToString("F2") + " USD";
-            GameObject.Find("CheckoutCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + TotalPrice.ToString("F2") + " USD";
+            GameObject.Find("CartCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + ChargedPrice.ToString("F2", CultureInfo.InvariantCulture) + " USD";
+            GameObject.Find("CheckoutCanvas/CheckoutHeader/Panel/Price").GetComponent<Text>().text = "$" + ChargedPrice.ToString("F2", CultureInfo.InvariantCulture) + " USD";
 
             SpinWheel.AllDone = false;SpinWheel.FastEnough = false;
             GameObject.Find("CartCanvas").GetComponent<CanvasGroup>().alpha = 0;
@@ -231,7 +233,7 @@ public partial class Main : MonoBehaviour {
         while (!SpinWheel.AllDone){ OptimizeFPSScript.IncreaseFPS();  yield return null; }
         if(SpinWheel.AllDone){
             ExtraDiscount = SpinWheelScript.ExtraDiscount;
-            GameObject.Find("DiscountWheelCanvas/Box/Discount").GetComponent<Text>().text = "$" + (TotalPrice * (ExtraDiscount /100)).ToString("F2");
+            GameObject.Find("DiscountWheelCanvas/Box/Discount").GetComponent<Text>().text = "$" + (TotalPrice * (ExtraDiscount /100)).ToString("F2", CultureInfo.InvariantCulture);
             ShowShareDiscount(FirstName, LastName, Address, Address2, City, CountryCode, ProvinceCode, ZipPostalCode, Email, Phone);
         }
     }

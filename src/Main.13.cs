@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 using System.Security.Cryptography;
 using UnityEngine.SceneManagement;
 
@@ -49,7 +50,7 @@ public partial class Main : MonoBehaviour
 			// Sharing adds ten percentage points on top of the spin result.
 			ExtraDiscount = ExtraDiscount + 10;
 
-			GameObject.Find("DiscountWheelCanvas/Box/Discount").GetComponent<Text>().text = "$" + ((TotalPrice) * (ExtraDiscount / 100)).ToString("F2");
+			GameObject.Find("DiscountWheelCanvas/Box/Discount").GetComponent<Text>().text = "$" + ((TotalPrice) * (ExtraDiscount / 100)).ToString("F2", CultureInfo.InvariantCulture);
 
 			// Both outcomes close the panel and so lead to ChargeCard. Only ExtraDiscount and the
 			// label differ.
@@ -114,10 +115,8 @@ public partial class Main : MonoBehaviour
 
 		System.Uri url = new System.Uri("http://www.shop.example");
 		System.Uri imageUrl = new System.Uri("http://www.shop.example/mobile_app/images/facebook_ad.png");
-		// The share result arrives later, in ShareForDiscountCallback.
+		// The share result arrives later, in ShareForDiscountCallback, which enables the button again.
 		FB.ShareLink(url, "Zenrerel", "Shopping -> Simplified", imageUrl, ShareForDiscountCallback);
-
-		GameObject.Find("ShareDiscountCanvas/Panel/Share").GetComponent<Button>().interactable = true;
 	}
 
 
@@ -127,6 +126,7 @@ public partial class Main : MonoBehaviour
 	/// </summary>
 	protected void ShareForDiscountCallback (IResult result)
 	{
+		GameObject.Find("ShareDiscountCanvas/Panel/Share").GetComponent<Button>().interactable = true;
 		if (result == null)
 		{
 			ShareDiscountCompleted = true;

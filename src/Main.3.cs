@@ -5,6 +5,7 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using Facebook.Unity;
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 public partial class Main : MonoBehaviour
@@ -68,13 +69,18 @@ public partial class Main : MonoBehaviour
         }
 
         // The status response is read with a regex rather than a JSON parser; it expects the
-        // markup as a quoted string, e.g. "markup":"1.25" leaves 1.25. float.Parse throws if the
-        // key is absent (empty string) or uses a culture whose decimal separator is not a dot,
-        // which ends this coroutine before any UI is set up.
+        // markup as a quoted string, e.g. "markup":"1.25" leaves 1.25, read with a dot whatever the
+        // device's culture. Without a markup (no key, or the status request failed) nothing can be
+        // priced, so the maintenance panel is shown instead.
         Match RegexMarkup = Regex.Match(DatabaseScript.SystemResponse, "\"markup\":\"[\\s\\S]*?\"");
         string Markup = Regex.Replace(RegexMarkup.ToString(), "\"markup\":\"", string.Empty);
         Markup = Regex.Replace(Markup, "\"", string.Empty);
-        MarkupAmount = float.Parse(Markup);
+        if (!float.TryParse(Markup, NumberStyles.Float, CultureInfo.InvariantCulture, out MarkupAmount))
+        {
+            GameObject.Find("MaintenancePanel").GetComponent<CanvasGroup>().alpha = 1.0f;
+            GameObject.Find("MaintenancePanel").GetComponent<CanvasGroup>().blocksRaycasts = true;
+            yield break;
+        }
 
         CartNum = 0;
         WishNum = 0;
@@ -197,14 +203,13 @@ public partial class Main : MonoBehaviour
 
     /// <summary>
     /// Gives an existing session up to about three seconds (30 polls of 0.1 s) to report logged in
-    /// before showing the login screen. The check inside the loop is only reached when the state
-    /// flips between polls.
+    /// before showing the login screen.
     /// </summary>
     IEnumerator WaitForLogin()
     {
         float TimeElapsed = 0.0f;
 
-        while (FB.IsLoggedIn == false)
+        while (true)
         {
 
             if (TimeElapsed >= 3.0f)
@@ -287,6 +292,8 @@ public partial class Main : MonoBehaviour
 
             Login.UserID = aToken.UserId;
 
+            // This sign-in is handled here, so the wait for an existing session ends.
+            StopCoroutine("WaitForLogin");
             StartCoroutine(FadeOutSplash());
             LoginScript.ProcessLogin();
             FB.API("/me/picture", HttpMethod.GET, ProfilePhotoCallback);
@@ -382,6 +389,7 @@ public partial class Main : MonoBehaviour
         yield return Website.Send();
 
         string html = Website.downloadHandler.text;
+        Website.Dispose();
 
         Regex r = new Regex("<div class=\"item\">[\\s\\S]*?<div class=\"add-to-wishlist\">");
 
@@ -392,10 +400,12 @@ public partial class Main : MonoBehaviour
         NumProducts = Regex.Replace(NumProducts, "<\\/strong>", string.Empty);
         NumProducts = Regex.Replace(NumProducts, ",", string.Empty);
 
-        // int.Parse throws if the count element is missing, which stops the whole load; the comma
-        // strip above is needed because the page formats the count with thousands separators, e.g.
+        // A missing count element (no results, or a failed request) counts as 0; the comma strip
+        // above is needed because the page formats the count with thousands separators, e.g.
         // "12,345" becomes 12345 and is shown again as "12,345".
-        NumProducts = string.Format("{0:0,0}", int.Parse(NumProducts));
+        int Count;
+        int.TryParse(NumProducts, out Count);
+        NumProducts = string.Format("{0:#,0}", Count);
 
         if (FirstLoad == true)
         {
@@ -431,7 +441,7 @@ public partial class Main : MonoBehaviour
             // price stays 0 and is shown as $0.00.
             price = Regex.Replace(price, " - [\\s\\S]*", string.Empty);
             float fltPrice;
-            float.TryParse(price, out fltPrice);
+            float.TryParse(price, NumberStyles.Float, CultureInfo.InvariantCulture, out fltPrice);
             fltPrice = fltPrice * MarkupAmount;
             // Applies the markup and rounds to cents, e.g. 3.10 with markup 1.25 gives 3.875,
             // shown as 3.88.
@@ -455,11 +465,12 @@ public partial class Main : MonoBehaviour
             }
 
             ProductItem.transform.Find("TitlePriceContainer/ProductTitle/Text").GetComponent<Text>().text = title;
-            ProductItem.transform.Find("TitlePriceContainer/PriceWishlistContainer/Price").GetComponent<Text>().text = "<color=#03a9f4>$" + fltPrice.ToString("F2") + "</color>";
+            ProductItem.transform.Find("TitlePriceContainer/PriceWishlistContainer/Price").GetComponent<Text>().text = "<color=#03a9f4>$" + fltPrice.ToString("F2", CultureInfo.InvariantCulture) + "</color>";
             ProductItem.transform.Find("TitlePriceContainer/PriceWishlistContainer/RegularPrice").GetComponent<Text>().text = string.Empty;
             ProductItem.transform.Find("TitlePriceContainer/PriceWishlistContainer/RegularPrice/Strikethrough").GetComponent<Image>().enabled = false;
 
             ItemPosY = ItemPosY - 121;
+            ItemNum++;
 
         }
 
@@ -505,6 +516,7 @@ public partial class Main : MonoBehaviour
                 SetTextLinkAction(ProductID, page, title, ImageLink);
                 SetHeartAction(ProductID, ImageLink);
             }
+            ImageURL.Dispose();
 
             ItemNum++;
         }

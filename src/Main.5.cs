@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
 using UnityEngine.Networking;
+using System.Globalization;
 
 public partial class Main : MonoBehaviour
 {
@@ -122,9 +123,19 @@ public partial class Main : MonoBehaviour
         // against the markup served for that request.
         Website.SetRequestHeader("User-Agent", "Mozilla/5.0 &#40Windows NT 10.0; Win64; x64&#41 AppleWebKit/537.36 &#40KHTML, like Gecko&#41 Chrome/60.0.3112.101 Safari/537.36");
         yield return Website.Send();
-        // No status check is made. A failed request gives text that matches nothing, so each
-        // parsed field below comes out empty.
+        // A failed request (no answer, or an error status) is reported and the page closed again,
+        // instead of showing it empty.
+        if (Website.isNetworkError || Website.isHttpError)
+        {
+            Debug.LogError("Item page not loaded: " + url + " " + Website.error);
+            Website.Dispose();
+            GameObject.Find("LoadingCanvas").GetComponent<Animation>().Play("FadeOut");
+            OptimizeFPSScript.DecreaseFPS();
+            StartCoroutine(CloseItemPage());
+            yield break;
+        }
         string html = (Website.downloadHandler.text);
+        Website.Dispose();
         // Parse product title.
         Match regexTitle = Regex.Match(html, "itemprop=\"name\">[\\s\\S]*?<\\/h1>");
         // ToString of a failed Match returns an empty string. A page without the title markup
@@ -248,6 +259,7 @@ public partial class Main : MonoBehaviour
                     // clones are renamed at 217, so only the newest one still carries that name.
                     // The rename must stay before the next clone is made.
                     GameObject.Find("Item_" + SKU + "/Footer/" + SkuPropertyName + "/OptionChoices/OptionChoicesScrollRect/OptionChoicesLayoutGroup/OptionChoiceImage(Clone)").GetComponent<RawImage>().texture = MyOptionImage.texture;
+                    MyOptionImage.Dispose();
                     OptionChoiceImageClone.transform.SetAsLastSibling();
                     OptionChoiceImageClone.name = PropertyValueName;
                     // Options are tagged by their position on the page, and these tags group the
@@ -282,6 +294,7 @@ public partial class Main : MonoBehaviour
                     OptionChoiceTextClone.transform.SetParent(GameObject.Find("Item_" + SKU + "/Footer/" + SkuPropertyName + "/OptionChoices/OptionChoicesScrollRect/OptionChoicesLayoutGroup").transform, false);
                     WWW MyOptionImage = new WWW(skuPropertyImageSummPath);
                     yield return MyOptionImage;
+                    MyOptionImage.Dispose();
                     GameObject.Find("Item_" + SKU + "/Footer/" + SkuPropertyName + "/OptionChoices/OptionChoicesScrollRect/OptionChoicesLayoutGroup/OptionChoiceText(Clone)/Text").GetComponent<Text>().text = PropertyValueName;
                     OptionChoiceTextClone.transform.SetAsLastSibling();
                     OptionChoiceTextClone.name = PropertyValueName;
@@ -311,7 +324,7 @@ public partial class Main : MonoBehaviour
             PriceCalcPrice = Regex.Replace(PriceCalcPrice, "actSkuCalPrice\":\"", string.Empty);
             PriceCalcPrice = Regex.Replace(PriceCalcPrice, "\"", string.Empty);
             // The first price field is tried first, then the second. If neither is present the
-            // string stays empty.
+            // string stays empty, and the price 0.
             if (PriceCalcPrice == string.Empty || PriceCalcPrice == null)
             {
                 Match regexCalcPrice = Regex.Match(SkuProducts, "skuCalPrice\":\"[\\s\\S]*?\"");
@@ -319,9 +332,10 @@ public partial class Main : MonoBehaviour
                 PriceCalcPrice = Regex.Replace(PriceCalcPrice, "skuCalPrice\":\"", string.Empty);
                 PriceCalcPrice = Regex.Replace(PriceCalcPrice, "\"", string.Empty);
             }
-            // float.Parse throws on an empty string. That ends this coroutine before the fade-out,
-            // with the loading panel still shown.
-            float ZenrerelPrice = float.Parse(PriceCalcPrice);
+            // The page's prices are read with a dot whatever the device's culture. An empty or
+            // malformed price leaves 0, as on the product list.
+            float ZenrerelPrice;
+            float.TryParse(PriceCalcPrice, NumberStyles.Float, CultureInfo.InvariantCulture, out ZenrerelPrice);
             ZenrerelPrice *= MarkupAmount;
             // The price is rounded to cents after the markup. For example, 7.99 × 1.3 = 10.387
             // becomes 10.39.
@@ -333,7 +347,7 @@ public partial class Main : MonoBehaviour
             GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").SetActive(true);
             GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").SetActive(true);
             GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextSelectOptions").SetActive(false);
-            GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2"); // Apply price.
+            GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2", CultureInfo.InvariantCulture); // Apply price.
             // Shipping is set to "0" at the start and never changed, so this path always shows
             // "Free Shipping".
             if (Shipping == "0") // Set shipping status.
@@ -403,6 +417,7 @@ public partial class Main : MonoBehaviour
             // back all the images after it.
             yield return MyScrollImage;
             GameObject.Find("Item_" + SKU + "/ContentScrollRect/ContentLayoutGroup/ImageScrollRect/ImagesLayoutGroup/ScrollImage" + ScrollImageIndex).GetComponent<RawImage>().texture = MyScrollImage.texture;
+            MyScrollImage.Dispose();
             SetZoomImageButtonAction(SKU, ScrollImageURL, ScrollImageIndex);
             ScrollImageIndex += 1;
         }

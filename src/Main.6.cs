@@ -53,7 +53,8 @@ public partial class Main : MonoBehaviour
 		DescHtml = DescHtml.Trim ();	
 		
 		webView.LoadHTMLString (DescHtml, null);
-		if (DescHtml != string.Empty) {
+		// The page around the description is never empty, so the description itself decides.
+		if (AliDescHtml.Trim () != string.Empty) {
 			webView.Show (true, UniWebViewTransitionEdge.None, 0.4f, null);
 		} else {
 			GameObject.Find ("MessageCanvas/NoDescription").GetComponent<Animation> ().Play ("Popup");
@@ -158,8 +159,15 @@ public partial class Main : MonoBehaviour
 		GameObject WishlistClone = Instantiate(WishlistPrefab, WishlistPrefab.transform.position, Quaternion.identity) as GameObject;
 		WishlistClone.transform.SetParent (GameObject.Find ("WishlistContentHolder").transform, false);
 		WishlistClone.name = SKU;
-		//Set the image
-		GameObject.Find ("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage> ().texture = GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture;
+		//Set the image: the product list's, or downloaded when the list has no row for it (opened from the cart, history or wishlist)
+		if (GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU) != null) {
+			GameObject.Find ("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage> ().texture = GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture;
+		} else {
+			WWW MyImageURL = new WWW (ImageURL);
+			yield return MyImageURL;
+			GameObject.Find ("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage> ().texture = MyImageURL.texture;
+			MyImageURL.Dispose ();
+		}
 		SetWishlistAction (SKU, ImageURL);
 		SetWishlistDeleteAction (SKU);
 		

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 public partial class Main : MonoBehaviour 
@@ -100,7 +101,7 @@ public partial class Main : MonoBehaviour
 			// The parsed base price is multiplied by MarkupAmount and rounded to cents. For
 			// example, 10.00 with a markup of 1.35 gives 13.50. A price of 3.337 with a markup of
 			// 1 gives 333.7, which rounds to 334 and then becomes 3.34.
-			float ZenrerelPrice = float.Parse(Price);
+			float ZenrerelPrice = float.Parse(Price, CultureInfo.InvariantCulture);
 			ZenrerelPrice *= MarkupAmount;
 			ZenrerelPrice = Mathf.Round(ZenrerelPrice * 100) / 100;		
 
@@ -111,7 +112,7 @@ public partial class Main : MonoBehaviour
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").SetActive(true);
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").SetActive(true);
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextSelectOptions").SetActive(false);
-			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2");
+			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2", CultureInfo.InvariantCulture);
 			if(Shipping == "0")
 			{
 				GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").GetComponent<Text>().text = "Free Shipping";
@@ -148,7 +149,7 @@ public partial class Main : MonoBehaviour
 				Price = Regex.Replace(Price, "\"", string.Empty);
 			}	
 
-			float ZenrerelPrice = float.Parse(Price);
+			float ZenrerelPrice = float.Parse(Price, CultureInfo.InvariantCulture);
 			ZenrerelPrice *= MarkupAmount;
 			ZenrerelPrice = Mathf.Round(ZenrerelPrice * 100) / 100;	
 
@@ -159,7 +160,7 @@ public partial class Main : MonoBehaviour
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").SetActive(true);
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").SetActive(true);
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextSelectOptions").SetActive(false);
-			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2");
+			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2", CultureInfo.InvariantCulture);
 			if(Shipping == "0")
 			{
 				GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").GetComponent<Text>().text = "Free Shipping";
@@ -191,7 +192,7 @@ public partial class Main : MonoBehaviour
 				Price = Regex.Replace(Price, "\"", string.Empty);
 			}	
 
-			float ZenrerelPrice = float.Parse(Price);
+			float ZenrerelPrice = float.Parse(Price, CultureInfo.InvariantCulture);
 			ZenrerelPrice *= MarkupAmount;
 			ZenrerelPrice = Mathf.Round(ZenrerelPrice * 100) / 100;	
 
@@ -202,7 +203,7 @@ public partial class Main : MonoBehaviour
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").SetActive(true);
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").SetActive(true);
 			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextSelectOptions").SetActive(false);
-			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2");
+			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + ZenrerelPrice.ToString("f2", CultureInfo.InvariantCulture);
 			if(Shipping == "0")
 			{
 				GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").GetComponent<Text>().text = "Free Shipping";
@@ -228,14 +229,16 @@ public partial class Main : MonoBehaviour
 		GameObject.Find("ItemCanvas" + "/Item_" + SKU + "/Footer/QtyPrice/Add To Cart").GetComponent<Button>().interactable = false;
 
 		// A cart entry is found by its GameObject name. A repeat add gets a random "_n" suffix, n
-		// from 1 to 999, so the two rows have different names. The same suffixed name is also
-		// passed to CartAdd.
-		if(GameObject.Find("CartCanvas/CartScrollRect/CartItemsContainer/" + SKU) != null)
+		// from 1 to 999, drawn again while a row already has that name, so the rows have different
+		// names. The same suffixed name is also passed to CartAdd, with the quantity of the click.
+		string RowSKU = SKU;
+		while(GameObject.Find("CartCanvas/CartScrollRect/CartItemsContainer/" + RowSKU) != null)
 		{
-			SKU = SKU + "_" + Random.Range(1, 1000);
+			RowSKU = SKU + "_" + Random.Range(1, 1000);
 		}
+		SKU = RowSKU;
 
-		StartCoroutine(DatabaseScript.CartAdd(SKU, title, ImageURL, ZenrerelPrice, Shipping, Option1, Choice1, Option2, Choice2, Option3, Choice3, Quantity));	
+		StartCoroutine(DatabaseScript.CartAdd(SKU, title, ImageURL, ZenrerelPrice, Shipping, Option1, Choice1, Option2, Choice2, Option3, Choice3, MyQuantity));	
 
 		GameObject CartClone = (GameObject)Instantiate(this.CartPrefab, this.CartPrefab.transform.position, Quaternion.identity);
 		CartClone.transform.SetParent(GameObject.Find("CartItemsContainer").transform, false); 
@@ -291,18 +294,18 @@ public partial class Main : MonoBehaviour
 		}
 
 		// Price and shipping
-		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/PriceShipping/Price").GetComponent<Text>().text = "$" + (ZenrerelPrice * Quantity).ToString("F2");
+		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/PriceShipping/Price").GetComponent<Text>().text = "$" + (ZenrerelPrice * MyQuantity).ToString("F2", CultureInfo.InvariantCulture);
 		if(Shipping == "0")
 		{
 			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/PriceShipping/Shipping").GetComponent<Text>().text = "Free Shipping";
 		}
 		else
 		{
-			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping) * Quantity) + " Shipping";
+			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping, CultureInfo.InvariantCulture) * MyQuantity).ToString("F2", CultureInfo.InvariantCulture) + " Shipping";
 		}
 
 		// Choosing quantity dropdown bar
-		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/Qty/Dropdown").GetComponent<Dropdown>().value = Quantity - 1;
+		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete" + "/Qty/Dropdown").GetComponent<Dropdown>().value = MyQuantity - 1;
 
 		// Incrementing cart #
 		CartNum = CartNum + 1;
@@ -352,7 +355,7 @@ public partial class Main : MonoBehaviour
 		this.Quantity = GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Qty/Dropdown").GetComponent<Dropdown>().value + 1;
 		// The page shows the line total. For example, 13.50 × 2 shows "$27.00". Shipping also
 		// scales by quantity, so "2.5" × 2 shows "Plus $5 Shipping".
-		GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + (ZenrerelPrice * Quantity).ToString("f2");
+		GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/TextPrice").GetComponent<Text>().text = "$" + (ZenrerelPrice * Quantity).ToString("f2", CultureInfo.InvariantCulture);
 
 		if(Shipping == "0")
 		{
@@ -360,7 +363,7 @@ public partial class Main : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").GetComponent<Text>().text = "Plus $" + (float.Parse(Shipping) * Quantity) + " Shipping";
+			GameObject.Find("Item_" + SKU + "/Footer/QtyPrice/Price/Shipping").GetComponent<Text>().text = "Plus $" + (float.Parse(Shipping, CultureInfo.InvariantCulture) * Quantity) + " Shipping";
 		}
 	}
 
@@ -370,18 +373,19 @@ public partial class Main : MonoBehaviour
 		this.Audio.clip = this.Click;
 		this.Audio.Play();
 		// The dropdown value is read again here instead of using MyQuantity, so the stored entry
-		// and the labels follow what is shown on screen.
-		this.Quantity = GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().value + 1;
+		// and the labels follow what is shown on screen. It is this row's own, so the item page's
+		// Quantity is left as it is.
+		int Quantity = GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().value + 1;
 		// The stored cart row is updated before the labels and the total are recomputed.
 		StartCoroutine(DatabaseScript.CartUpdate(SKU, ZenrerelPrice, Shipping, Quantity));
-		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/PriceShipping/Price").GetComponent<Text>().text = "$" + (ZenrerelPrice * Quantity).ToString("F2");
+		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/PriceShipping/Price").GetComponent<Text>().text = "$" + (ZenrerelPrice * Quantity).ToString("F2", CultureInfo.InvariantCulture);
 		if(Shipping == "0")
 		{
 			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "Free Shipping";
 		}
 		else
 		{
-			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping) * Quantity) + " Shipping";
+			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping, CultureInfo.InvariantCulture) * Quantity).ToString("F2", CultureInfo.InvariantCulture) + " Shipping";
 		}
 		// This writes back the same index it just read, so the displayed value matches Quantity.
 		GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer" + "/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().value = Quantity - 1;

@@ -553,6 +553,7 @@ public partial class Main : MonoBehaviour {
         Audio.clip = Click;
         Audio.Play();
         CurrentPage = "ZoomImage";
+        ZoomedImageURL = ImageURL;
         GameObject.Find("Blur/Panel").GetComponent<Button>().onClick.RemoveAllListeners();
         GameObject.Find("Blur/Panel").GetComponent<Button>().onClick.AddListener(delegate {
             BlurButtonPress("ZoomImage");
@@ -568,7 +569,11 @@ public partial class Main : MonoBehaviour {
         WWW ZoomImageURL = new WWW(ImageURL);
         yield return ZoomImageURL;
 
-        GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = ZoomImageURL.texture;
+        // As in ZoomThumbImage: only the open zoom's own picture, when it downloaded.
+        if (CurrentPage == "ZoomImage" && ZoomedImageURL == ImageURL && string.IsNullOrEmpty(ZoomImageURL.error)) {
+            GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = ZoomImageURL.texture;
+        }
+        ZoomImageURL.Dispose();
         yield return null;
     }
 

@@ -33,6 +33,7 @@ public partial class Main : MonoBehaviour
 	IEnumerator ZoomThumbImage(string SKU, string ImageURL)
 	{
 		CurrentPage = "ZoomImage";
+		ZoomedImageURL = ImageURL;
 		GameObject.Find("PhotoZoom").GetComponent<Animation>().Play("FadeIn");
 		while (GameObject.Find("PhotoZoom").GetComponent<Animation>().IsPlaying("FadeIn"))
 		{
@@ -50,8 +51,13 @@ public partial class Main : MonoBehaviour
 		GameObject.Find("Blur/Panel").GetComponent<RawImage>().enabled = true;
 		GameObject.Find("PhotoZoom").GetComponent<CanvasGroup>().blocksRaycasts = true;
 		WWW ZoomImageURL = new WWW(ImageURL);
-		// Yielding the WWW suspends the coroutine until the request finishes.
+		// Yielding the WWW suspends the coroutine until the request finishes. A zoom closed or
+		// followed by another meanwhile, or a failed download, leaves the shared photo alone.
 		yield return ZoomImageURL;
-		GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = ZoomImageURL.texture;
+		if (CurrentPage == "ZoomImage" && ZoomedImageURL == ImageURL && string.IsNullOrEmpty(ZoomImageURL.error))
+		{
+			GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = ZoomImageURL.texture;
+		}
+		ZoomImageURL.Dispose();
 	}
 }

@@ -188,4 +188,5 @@ public partial class Main : MonoBehaviour
 
 	//PRIVATE COMPONENTS INITIALIZER
 	private float TotalPrice;								//  Used to cache and send the total cost to stripe
+	private string ZoomedImageURL;							//  The picture the open zoom waits for
 }

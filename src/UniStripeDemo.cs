@@ -9,10 +9,9 @@ public class UniStripeDemo : MonoBehaviour
   private string _cvc = string.Empty;
 
   /// <summary>
-  /// The two-digit year 20 is expanded by DateUtils.NormalizeYear with the current century's
-  /// leading digits.
+  /// Stripe's test card, expiring in October of next year so that it is always good.
   /// </summary>
-  private Card _defaultTestCard = new Card("4242424242424242", 10, 20, "123");
+  private Card _defaultTestCard = new Card("4242424242424242", 10, System.DateTime.Now.Year + 1, "123");
 
   private bool _validCard;
   private bool _validCardNumber;
@@ -125,6 +124,7 @@ public class UniStripeDemo : MonoBehaviour
       _cardNumber = string.Empty;
       _expMonth = string.Empty;
       _expYear = string.Empty;
+      _cvc = string.Empty;
       _validCard = false;
       _validCardNumber = false;
       _validExpMonth = false;

@@ -154,6 +154,14 @@ namespace Tests
             Assert.True(prize > 0);
             Assert.Equal("$" + (16.24m * prize / 100).ToString("F2"), Session.Text("DiscountWheelCanvas/Box/Discount"));
 
+            // The charge fails (no connection); the next try is discounted from the whole total again.
+            s.Disconnect();
+            Assert.Contains("PaymentUnsuccessful", s.Do("send Main ShareDiscountRefused", "wait 3"));
+            s.Reconnect();
+            s.Do("send Main Validate", "swipe DiscountWheelCanvas/Wheel 9 0 10", "wait 10");
+            prize = Checkout.Prize;
+            Assert.Equal("$" + (16.24m * prize / 100).ToString("F2"), Session.Text("DiscountWheelCanvas/Box/Discount"));
+
             Assert.Contains("PaymentSuccessful", s.Do("send Main ShareDiscountRefused", "wait 3"));
             Assert.Equal(Checkout.Usd(16.24m * (100 - prize) / 100), Session.Text("CartCanvas/CheckoutHeader/Panel/Price"));
         }

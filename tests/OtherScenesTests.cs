@@ -51,10 +51,10 @@ namespace Tests
             Assert.Contains("Error message: Your card number is incorrect.", luhn);
             Assert.DoesNotContain("Got Token", luhn);
 
-            // The default test card (10/20) has expired.
+            // The default test card does not expire.
             string deflt = s.Do("gui-click \"Create Token With Default Test Card\"", "gui");
-            Assert.Contains("Error message: Your card has expired.", deflt);
-            Assert.DoesNotContain("Your card number is incorrect.", deflt);
+            Assert.Matches("Got Token: tok_\\w{24}", deflt);
+            Assert.DoesNotContain("Error", deflt);
         }
 
         [Fact]

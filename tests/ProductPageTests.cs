@@ -1,6 +1,7 @@
 // Jobs 7-11: the product page (options and prices, ratings and reviews, pictures and zoom, the
 // description web view, sharing), each through scene 0 and the console device; then the price rules.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -71,6 +72,17 @@ namespace Tests
             Page.Pick(s, "32810000004", "Size", "38");
             Assert.Equal("$30.61", Page.Price("32810000004"));                      // (29.99 + 5) x 0.7 x 1.25
             Assert.True(Session.Get<Button>(Page.Item("32810000004") + "/Footer/QtyPrice/Add To Cart").interactable);
+            s.Do("key Escape");
+
+            // A decimal-comma device reads the page's price with a dot; a page that does not come closes again.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Page.Open(s, "32810000005");
+            Assert.Equal("$16.24", Page.Price("32810000005"));
+            s.Do("key Escape");
+            s.Disconnect();
+            Assert.Contains("Item page not loaded", Page.Open(s, "32810000005"));
+            Assert.True(GameObject.Find(Page.Item("32810000005")) == null);
+            Assert.False(Session.Get<CanvasGroup>("ItemCanvas").blocksRaycasts);
         }
 
         // Job 8. This ScrollRect has no content (no layout group grows it here), so at 0 pages 2 and 3

@@ -1,6 +1,7 @@
 // Test helper: one of the host's scenes started on the console device, with StoreServer running in
 // the test's process and the settings pointing the app at it.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -11,6 +12,7 @@ namespace Tests
     {
         readonly StoreServer.Server server;
         readonly string dataPath;
+        readonly CultureInfo culture = CultureInfo.CurrentCulture;   // restored at the end, so a test may set the device's
 
         public Session(int scene = 0, params string[] serverOptions)
         {
@@ -41,6 +43,10 @@ namespace Tests
 
         public static bool Exists(string path) => GameObject.Find(path) != null;
 
+        // The connection lost (a port where nothing answers) and back.
+        public void Disconnect() => Environment.SetEnvironmentVariable("STUB_SERVER", "http://127.0.0.1:1");
+        public void Reconnect() => Environment.SetEnvironmentVariable("STUB_SERVER", server.Url);
+
         // The names of the children of the object at that path, in order.
         public static string[] Rows(string container)
         {
@@ -53,6 +59,7 @@ namespace Tests
             server.Dispose();
             Environment.SetEnvironmentVariable("STUB_SERVER", null);
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", null);
+            CultureInfo.CurrentCulture = culture;
             try { Directory.Delete(dataPath, true); } catch (IOException) { }
         }
     }

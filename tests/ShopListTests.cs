@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,6 +36,16 @@ namespace Tests
             foreach (string c in new[] { "ProductListCanvas/Header/Heart", "ProductListCanvas/Header/Cart", "ItemCanvas/Header/Heart", "ItemCanvas/Header/Cart" })
                 Assert.Equal("0", Session.Text(c + "/Text"));
             Assert.Equal("0 items", Session.Text("WishlistCanvas/WishlistScrollrect/NumItemsBack/Text"));
+
+            // On a device whose culture writes a decimal comma, the markup and prices are still read with a dot.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            s.Start(0);
+            Assert.Equal("<color=#03a9f4>$14.99</color>", ShopList.Price("01"));
+
+            // No status (no connection): nothing can be priced, and the maintenance panel says so.
+            s.Disconnect();
+            s.Start(0);
+            Assert.Equal(1f, Session.Get<CanvasGroup>("MaintenancePanel").alpha);
         }
 
         [Fact] // 2
@@ -70,6 +82,26 @@ namespace Tests
             Assert.Equal("Processing Order", Session.Text("OrderHistoryCanvas/ScrollRect/Container/32810000005/Information/Status/Status"));
             Assert.Equal("Ann", Session.Get<InputField>(A + "FirstName").text);
             Assert.Equal("Austin", Session.Get<InputField>(A + "City").text);
+
+            // A session the sign-in service restores during the three-second wait is signed in too.
+            Login.FirstName = Login.City = null;
+            s.Start(0);
+            Facebook.Unity.FB.LogInWithReadPermissions(null, null);
+            s.Do("wait 3");
+            Assert.Equal("Test User", Session.Text("MainMenuCanvas/Main/ProfilePicName/Text"));
+            Assert.Equal("1", Session.Text("ProductListCanvas/Header/Cart/Text"));
+
+            // Another user on this device signs in as themselves, not as the one the saved file names.
+            Environment.SetEnvironmentVariable("FB_USER_ID", "1000000000000002");
+            try
+            {
+                Login.FirstName = Login.City = null;
+                s.Start(0);
+                s.Do("send Main FBLogin");
+                Assert.Equal("0", Session.Text("ProductListCanvas/Header/Cart/Text"));
+                Assert.Equal("", Session.Get<InputField>(A + "FirstName").text);
+            }
+            finally { Environment.SetEnvironmentVariable("FB_USER_ID", null); }
         }
 
         [Fact] // 3
@@ -78,10 +110,15 @@ namespace Tests
             using var s = new Session();
             s.Do(ShopList.Search + "dress");
             Assert.Equal(ShopList.R("01 02 11"), ShopList.Rows());
-            Assert.Matches("^Found <color=#03a9f4>0?3</color> Products$", Session.Text(ShopList.Count));
+            Assert.Equal("Found <color=#03a9f4>3</color> Products", Session.Text(ShopList.Count));
             Assert.Equal("Chiffon Beach Cover Up Dress", Session.Text(ShopList.Items + "32810000011/TitlePriceContainer/ProductTitle/Text"));
             Assert.Equal("<color=#03a9f4>$11.50</color>", ShopList.Price("11"));
             Assert.Equal(220, Session.Get<RawImage>(ShopList.Items + "32810000011/ProductImage").texture.width);
+            s.Disconnect();   // a search page that does not come: no rows, a count of 0
+            s.Do(ShopList.Search + "boots");
+            Assert.Empty(ShopList.Rows());
+            Assert.Equal("Found <color=#03a9f4>0</color> Products", Session.Text(ShopList.Count));
+            s.Reconnect();
             s.Do(ShopList.Search + "\"dress zzqx\"");
             Assert.Empty(ShopList.Rows());
         }

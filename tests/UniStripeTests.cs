@@ -166,6 +166,16 @@ namespace UniStripeTests
             Assert.Equal(GoodCard.number, token.card.number);
             Assert.Equal(GoodCard.cvc, token.card.cvc);
             Assert.Equal((GoodCard.expMonth, GoodCard.expYear), (token.card.expMonth, token.card.expYear));
+
+            // A token whose card is written as ToJson writes it (month and year as numbers) keeps its expiry.
+            GameObject go = GameObject.Find("UniStripeManager");
+            int uuid = int.Parse(MessageParser.ParseMessage(go.GetComponent<ReplyRecorder>().Replies.Last())["uuid"]) + 1;
+            UniStripeManager.instance.CreateToken(GoodCard, t => token = t, e => error = e);
+            string card = "{\"number\":\"" + GoodCard.number + "\",\"expMonth\":" + GoodCard.expMonth + ",\"expYear\":" + GoodCard.expYear + ",\"cvc\":\"123\"}";
+            go.SendMessage("OnTokenCreated", "uuid=" + uuid + "&token=" + Uri.EscapeDataString(
+                "{\"tokenId\":\"tok_1\",\"liveMode\":0,\"card\":" + System.Text.Json.JsonSerializer.Serialize(card) + ",\"created\":\"2026-01-02 03:04\"}"));
+            Assert.Equal("tok_1", token.tokenId);
+            Assert.Equal((GoodCard.expMonth, GoodCard.expYear), (token.card.expMonth, token.card.expYear));
         }
 
         [Theory]

@@ -2,6 +2,7 @@
 // the back key; then the cart total's rule (prices × quantity + shipping).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using UnityEngine;
@@ -54,6 +55,7 @@ namespace Tests
             using var s = new Session();
             Assert.Contains("anim MessageCanvas/WishlistEmpty Popup", s.Do("send Main ToggleWishlist"));
 
+            Shop.CartRow("32810000006", "3.49", "1.20", 1);   // in the cart, not on the list
             s.Do("send Main FBLogin", Shop.Heart(Shop.Lace), "wait 1", "click " + Shop.List + Shop.Earphones + "/ProductImage",
                 Shop.AddWish(Shop.Earphones));
             Assert.Equal(new[] { Shop.Lace, Shop.Earphones }, Session.Rows(Shop.Wish));
@@ -79,6 +81,12 @@ namespace Tests
             Assert.DoesNotContain(Shop.Earphones, Shop.Post("wishlist.php?action=get"));
             s.Do("send Main ToggleWishlist");
             Assert.False(Shop.Shown("WishlistCanvas"));
+
+            // Added from the page of a cart row the list does not show: the row's picture is fetched.
+            s.Do("send Main ShowCart", "click " + Shop.Cart + "32810000006/ProductImage", Shop.AddWish("32810000006"));
+            Assert.DoesNotContain("32810000006", Session.Rows(Shop.List));
+            Assert.NotNull(Session.Get<RawImage>(Shop.Wish + "32810000006/ProductImage/Button").texture);
+            Assert.Equal("2", Session.Text("ProductListCanvas/Header/Heart/Text"));
         }
     }
 
@@ -109,6 +117,12 @@ namespace Tests
             Assert.Equal("$48.72", Shop.Price(rows[0]));
             Assert.Equal("$64.96 USD", Shop.Total);
             Assert.Matches("\"sku\":\"" + Shop.Earphones + "\"[^}]*\"quantity\":\"3\"", Shop.Post("cart.php?action=get"));
+
+            // That quantity is the row's: Add To Cart on the page still open adds the page's one.
+            s.Do("send Main HideCart", Shop.Buy(Shop.Earphones), "send Main ShowCart");
+            string added = Session.Rows(Shop.Cart)[2];
+            Assert.Equal("$16.24", Shop.Price(added));
+            s.Do("click " + Shop.Cart + added + "/OptionsContainer/PriceQtyDelete/Delete");
 
             s.Do("click " + Shop.Cart + rows[1] + "/OptionsContainer/PriceQtyDelete/Delete");
             Assert.Equal(new[] { Shop.Earphones }, Session.Rows(Shop.Cart));
@@ -258,8 +272,9 @@ namespace Tests
             Shop.CartRow("32810000006", "3.49", "1.20", 2);
             Shop.CartRow("32810000010", "24.00", "3.99", 1);
             Shop.CartRow(Shop.Earphones, "16.24", "0", 3);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a decimal comma on the device changes none of it
             s.Do("send Main FBLogin", "send Main ShowCart");
-            Assert.Equal(("$6.98", "$2.4 Shipping"), (Shop.Price("32810000006"), Shop.Shipping("32810000006")));
+            Assert.Equal(("$6.98", "$2.40 Shipping"), (Shop.Price("32810000006"), Shop.Shipping("32810000006")));
             Assert.Equal(("$24.00", "$3.99 Shipping"), (Shop.Price("32810000010"), Shop.Shipping("32810000010")));
             Assert.Equal(("$48.72", "Free Shipping"), (Shop.Price(Shop.Earphones), Shop.Shipping(Shop.Earphones)));
             Assert.Equal("$86.09 USD", Shop.Total);          // 6.98 + 2.40 + 24.00 + 3.99 + 48.72

@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
+using System.Globalization;
 
 using UnityEngine;
 
@@ -76,10 +77,11 @@ namespace UniStripe {
         {
           string number = parsedObject["number"] as string;
           int expMonth = 0;
-          // Reads the month only when it is stored as a string. Any other type leaves 0.
-          int.TryParse(parsedObject["expMonth"] as string, out expMonth);
+          // Reads the month stored as a string or, as ToJson writes it, as a number. Anything
+          // else leaves 0.
+          int.TryParse(Convert.ToString(parsedObject["expMonth"], CultureInfo.InvariantCulture), out expMonth);
           int expYear = 0;
-          int.TryParse(parsedObject["expYear"] as string, out expYear);
+          int.TryParse(Convert.ToString(parsedObject["expYear"], CultureInfo.InvariantCulture), out expYear);
           string cvc = parsedObject["cvc"] as string;
 
           return new Card(number, expMonth, expYear, cvc);

@@ -56,7 +56,9 @@ namespace UniStripe
             _instance = null;
         }
 
-        void Start () {
+        // Awake, not Start: a manager the instance getter creates is asked for a token in that same
+        // frame, before any Start.
+        void Awake () {
             if (string.IsNullOrEmpty(stripePublishableKey)) {
                 Debug.LogError("Stripe publishable key not set yet.");
                 Debug.LogError("Please drag the UniStripeManager prefab to your first scene and set the key in Inspector.");

@@ -201,6 +201,8 @@ namespace UnityEngine.Networking
 
         public bool isDone => result != null;
         public string error => result?.networkError;
+        public bool isNetworkError => result?.networkError != null;
+        public bool isHttpError => result != null && result.networkError == null && result.status >= 400;
         public void Dispose() { }
     }
 }

@@ -340,9 +340,12 @@ namespace UnityEngine
             MethodInfo m = Player.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? Player.FindMethod(GetType(), methodName, 1);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine((IEnumerator)m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null));
+            Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null));
+            foreach (Player.Routine r in Player.routines) if (r.handle == c) r.method = methodName;
+            return c;
         }
         public void StopCoroutine(Coroutine c) => Player.StopRoutines(r => r.handle == c);
+        public void StopCoroutine(string methodName) => Player.StopRoutines(r => r.owner == this && r.method == methodName);
 
         public void Invoke(string methodName, float time) => Player.invokes.Add(new Player.Invocation { owner = this, method = methodName, time = Time.time + time, rate = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

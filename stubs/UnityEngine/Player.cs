@@ -25,6 +25,7 @@ namespace UnityEngine
         internal sealed class Routine
         {
             public MonoBehaviour owner;
+            public string method;   // the name it was started by, for StopCoroutine(string)
             public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public Coroutine handle = new Coroutine();
             public int waitFrame;
