@@ -759,7 +759,7 @@ public partial class Main : MonoBehaviour {
             // In this branch Province is read before StateProv is activated, while the other
             // branches activate it first. In every branch the read still comes before the options
             // are added.
-            Province = GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/StateProv").GetComponent<Dropdown>().value;
+            Province = GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").GetComponent<Dropdown>().value;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProvText").gameObject.SetActive(false);
             // Must match the first option added below.
