@@ -103,19 +103,19 @@ public class Login : MonoBehaviour
 			// is fetched one after another, so the list fills in that same order.
 			yield return MyImageURL;
 
-			GameObject WishlistPrefabClone = Instantiate(WishlistPrefab, WishlistPrefab.transform.position, Quaternion.identity) as GameObject;
+			GameObject WishlistPrefabClone = Instantiate(WishlistPrefab, WishlistPrefab.transform.position, Quaternion.identity);
 			WishlistPrefabClone.transform.SetParent(GameObject.Find("WishlistContentHolder").transform, false);
 			// The clone is named by its SKU, and the path lookup below depends on that name. If
 			// two entries share a SKU, Find returns the first, and the image and actions land on
 			// that first row.
-			WishlistPrefabClone.name = SKU.ToString();
+			WishlistPrefabClone.name = SKU;
 
-			GameObject.Find("WishlistContentHolder/" + SKU.ToString() + "/ProductImage/Button").GetComponent<RawImage>().texture = MyImageURL.texture;
+			GameObject.Find("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage>().texture = MyImageURL.texture;
 			MyImageURL.Dispose();
 
 			// Hooks up this row's buttons by SKU, so it must come after the clone has been named.
-			MainScript.SetWishlistAction(SKU.ToString(), ImageURL);
-			MainScript.SetWishlistDeleteAction(SKU.ToString());
+			MainScript.SetWishlistAction(SKU, ImageURL);
+			MainScript.SetWishlistDeleteAction(SKU);
 
 			Main.WishNum += 1;
 		}
@@ -214,50 +214,50 @@ public class Login : MonoBehaviour
 				yield return MyImageURL;
 			}
 
-			GameObject CartPrefabClone = Instantiate(CartPrefab, CartPrefab.transform.position, Quaternion.identity) as GameObject;
+			GameObject CartPrefabClone = Instantiate(CartPrefab, CartPrefab.transform.position, Quaternion.identity);
 			CartPrefabClone.transform.SetParent(GameObject.Find("CartItemsContainer").transform, false);
-			CartPrefabClone.name = SKU.ToString();
+			CartPrefabClone.name = SKU;
 
-			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
+			GameObject.Find("CartItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
 			MyImageURL.Dispose();
 
 			// An empty choice leaves that option row as the prefab has it, so items with fewer
 			// options show fewer filled rows.
 			if(Choice1 != string.Empty)
 			{
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option1/OptionName").GetComponent<Text>().text = Option1 + ": ";
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option1/ChoiceName").GetComponent<Text>().text = Choice1;
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/Option1/OptionName").GetComponent<Text>().text = Option1 + ": ";
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/Option1/ChoiceName").GetComponent<Text>().text = Choice1;
 			}
 
 			if(Choice2 != string.Empty)
 			{
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option2/OptionName").GetComponent<Text>().text = Option2 + ": ";
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option2/ChoiceName").GetComponent<Text>().text = Choice2;
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/Option2/OptionName").GetComponent<Text>().text = Option2 + ": ";
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/Option2/ChoiceName").GetComponent<Text>().text = Choice2;
 			}
 
 			if(Choice3 != string.Empty)
 			{
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option3/OptionName").GetComponent<Text>().text = Option3 + ": ";
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/Option3/ChoiceName").GetComponent<Text>().text = Choice3;
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/Option3/OptionName").GetComponent<Text>().text = Option3 + ": ";
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/Option3/ChoiceName").GetComponent<Text>().text = Choice3;
 			}
 
 			// The line price is unit price times quantity, e.g. "12.50" × "3" gives $37.50. The
 			// server's dot-decimal prices are read and written in the invariant culture; float.Parse
 			// and int.Parse throw on an empty or malformed value, which stops the whole coroutine.
-			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Price").GetComponent<Text>().text = "$" + (float.Parse(ZenrerelPrice, CultureInfo.InvariantCulture) * int.Parse(Quantity)).ToString("F2", CultureInfo.InvariantCulture);
+			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete/PriceShipping/Price").GetComponent<Text>().text = "$" + (float.Parse(ZenrerelPrice, CultureInfo.InvariantCulture) * int.Parse(Quantity)).ToString("F2", CultureInfo.InvariantCulture);
 
 			// Only the exact string "0.00" counts as free. Any other text is parsed and multiplied
 			// by quantity.
 			if(Shipping == "0.00")
 			{
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "Free Shipping";
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "Free Shipping";
 			} else {
-				GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping, CultureInfo.InvariantCulture) * int.Parse(Quantity)).ToString("F2", CultureInfo.InvariantCulture) + " Shipping";
+				GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete/PriceShipping/Shipping").GetComponent<Text>().text = "$" + (float.Parse(Shipping, CultureInfo.InvariantCulture) * int.Parse(Quantity)).ToString("F2", CultureInfo.InvariantCulture) + " Shipping";
 			}
 
 			// Dropdown index 0 stands for quantity 1, so a quantity of 3 selects index 2.
-			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().value = int.Parse(Quantity) - 1;
-			GameObject.Find("CartItemsContainer/" + SKU.ToString() + "/OptionsContainer/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().onValueChanged.AddListener(delegate 
+			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().value = int.Parse(Quantity) - 1;
+			GameObject.Find("CartItemsContainer/" + SKU + "/OptionsContainer/PriceQtyDelete/Qty/Dropdown").GetComponent<Dropdown>().onValueChanged.AddListener(delegate 
 				{
 					// The lambda captures this item's strings and the quantity as it was loaded,
 					// not the newly chosen dropdown value.
@@ -377,30 +377,30 @@ public class Login : MonoBehaviour
 				yield return MyImageURL;
 			}
 
-			GameObject OrderHistoryItemPrefabClone = Instantiate(OrderHistoryPrefab, OrderHistoryPrefab.transform.position, Quaternion.identity) as GameObject;
+			GameObject OrderHistoryItemPrefabClone = Instantiate(OrderHistoryPrefab, OrderHistoryPrefab.transform.position, Quaternion.identity);
 			OrderHistoryItemPrefabClone.transform.SetParent(GameObject.Find("OrderHistoryCanvas/ScrollRect/Container").transform, false);
-			OrderHistoryItemPrefabClone.name = SKU.ToString();
+			OrderHistoryItemPrefabClone.name = SKU;
 
-			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
+			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
 			MyImageURL.Dispose();
 
-			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Date/Date").GetComponent<Text>().text = PurchaseDate;
-			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Quantity/Quantity").GetComponent<Text>().text = Quantity;
-			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Total/Total").GetComponent<Text>().text = "$" + Total + " USD";
+			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Date/Date").GetComponent<Text>().text = PurchaseDate;
+			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Quantity/Quantity").GetComponent<Text>().text = Quantity;
+			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Total/Total").GetComponent<Text>().text = "$" + Total + " USD";
 
 			// An all-zero shipped date means the order has not shipped yet.
 			if(Shipped == "0000-00-00")
 			{
-				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Status/Status").GetComponent<Text>().text = "Processing Order";
+				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Status/Status").GetComponent<Text>().text = "Processing Order";
 			} else {
-				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Status/Status").GetComponent<Text>().text = Shipped;
+				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Status/Status").GetComponent<Text>().text = Shipped;
 			}
 
 			if(Tracking == string.Empty)
 			{
-				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Tracking/Tracking").GetComponent<Text>().text = "N/A";
+				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Tracking/Tracking").GetComponent<Text>().text = "N/A";
 			} else {
-				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU.ToString() + "/Information/Tracking/Tracking").GetComponent<Text>().text = Tracking;
+				GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Tracking/Tracking").GetComponent<Text>().text = Tracking;
 			}
 			MainScript.SetOrderHistoryButtonAction(SKU, ImageURL);
 

@@ -325,7 +325,7 @@ public partial class Main : MonoBehaviour
         GameObject.Find("ProductListCanvas/FiltersContainer/Panel/Sort/ListMask").SetActive(false);
         // The wishlist is looked up by name, unlike the canvases held in fields above.
         GameObject.Find("WishlistCanvas").GetComponent<CanvasGroup>().alpha = 0;
-        GameObject.Find("WishlistCanvas").GetComponent<CanvasGroup>().GetComponent<CanvasGroup>().blocksRaycasts = false;
+        GameObject.Find("WishlistCanvas").GetComponent<CanvasGroup>().blocksRaycasts = false;
         // Camera.main finds the camera tagged MainCamera. The blur effect starts off so the
         // product list is drawn sharp until an overlay turns it on.
         Camera.main.GetComponent<BlurBehind>().enabled = false;

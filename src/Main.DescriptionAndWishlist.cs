@@ -112,7 +112,7 @@ public partial class Main : MonoBehaviour
 			GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU + "/TitlePriceContainer/PriceWishlistContainer/AddToWishlistButton").GetComponent<Button> ().interactable = false;
 			GameObject Heart = GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU + "/TitlePriceContainer/PriceWishlistContainer/AddToWishlistButton/Heart");
 			Vector3 HeartPosition = new Vector3(Heart.transform.position.x, Heart.transform.position.y, Heart.transform.position.z);
-			GameObject HeartClone = Instantiate (HeartPrefab) as GameObject;
+			GameObject HeartClone = Instantiate (HeartPrefab);
 			HeartClone.transform.SetParent (GameObject.Find ("ProductListCanvas").transform, false);
 			HeartClone.transform.position = HeartPosition;
 
@@ -156,7 +156,7 @@ public partial class Main : MonoBehaviour
 		}
 
 		StartCoroutine(DatabaseScript.WishlistAdd(SKU, ImageURL));
-		GameObject WishlistClone = Instantiate(WishlistPrefab, WishlistPrefab.transform.position, Quaternion.identity) as GameObject;
+		GameObject WishlistClone = Instantiate(WishlistPrefab, WishlistPrefab.transform.position, Quaternion.identity);
 		WishlistClone.transform.SetParent (GameObject.Find ("WishlistContentHolder").transform, false);
 		WishlistClone.name = SKU;
 		//Set the image: the product list's, or downloaded when the list has no row for it (opened from the cart, history or wishlist)

@@ -240,7 +240,7 @@ public partial class Main : MonoBehaviour
 
 		StartCoroutine(DatabaseScript.CartAdd(SKU, title, ImageURL, ZenrerelPrice, Shipping, Option1, Choice1, Option2, Choice2, Option3, Choice3, MyQuantity));	
 
-		GameObject CartClone = (GameObject)Instantiate(this.CartPrefab, this.CartPrefab.transform.position, Quaternion.identity);
+		GameObject CartClone = Instantiate(this.CartPrefab, this.CartPrefab.transform.position, Quaternion.identity);
 		CartClone.transform.SetParent(GameObject.Find("CartItemsContainer").transform, false); 
 		CartClone.name = SKU;
 

@@ -109,7 +109,7 @@ public partial class Main : MonoBehaviour
         GameObject.Find("ItemCanvas").GetComponent<CanvasGroup>().blocksRaycasts = true;
         // Clone item page.
         GameObject.Find("LoadingCanvas/Status").GetComponent<Text>().text = "Loading Info...";
-        GameObject ItemContainerClone = Instantiate(ItemContainer, ItemContainer.transform.position, ItemContainer.transform.rotation) as GameObject;
+        GameObject ItemContainerClone = Instantiate(ItemContainer, ItemContainer.transform.position, ItemContainer.transform.rotation);
         // Later lookups build paths from this name. The page must be named "Item_" plus the SKU
         // before the footer is searched on the next line.
         ItemContainerClone.transform.name = "Item_" + SKU;
@@ -134,7 +134,7 @@ public partial class Main : MonoBehaviour
             StartCoroutine(CloseItemPage());
             yield break;
         }
-        string html = (Website.downloadHandler.text);
+        string html = Website.downloadHandler.text;
         Website.Dispose();
         // Parse product title.
         Match regexTitle = Regex.Match(html, "itemprop=\"name\">[\\s\\S]*?<\\/h1>");

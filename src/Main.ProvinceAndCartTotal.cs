@@ -654,7 +654,7 @@ private void UpdateCartTotal() {
         // currency word, reaches float.Parse. The labels are written with a decimal point, so it
         // reads them in the invariant culture; it throws FormatException if the text is not a
         // number, which stops the update before either label is written.
-        TempItemPrice = Regex.Replace(ActualPrice.ToString(), @"\$", string.Empty);
+        TempItemPrice = Regex.Replace(ActualPrice, @"\$", string.Empty);
         TotalCartPrice += float.Parse(TempItemPrice, CultureInfo.InvariantCulture);
     }
 
@@ -673,7 +673,7 @@ private void UpdateCartTotal() {
             // For a label like "$3.25 Shipping", removing "$" and then " Shipping" leaves "3.25".
             // The second pattern includes the leading space, so the label must have exactly one
             // space before "Shipping" for the remainder to parse.
-            TempItemShipping = Regex.Replace(ActualPrice.ToString(), @"\$", string.Empty);
+            TempItemShipping = Regex.Replace(ActualPrice, @"\$", string.Empty);
             TempItemShipping = Regex.Replace(TempItemShipping, @" Shipping", string.Empty);
             TotalCartShipping += float.Parse(TempItemShipping, CultureInfo.InvariantCulture);
         } else {
