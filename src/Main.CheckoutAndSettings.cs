@@ -205,7 +205,7 @@ public partial class Main : MonoBehaviour {
     public void CardBrand(){
         string Key = GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber").GetComponent<InputField>().text;
         Card card = new Card(Key, 1, 2017, "123");
-        CardBrand brand = card.brand;
+        card.GetCardBrand();
         if(Card.MyCardBrand == "Visa"){ GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber/CardImage").GetComponent<Image>().sprite = CardVisa; }
         else if(Card.MyCardBrand == "MasterCard"){ GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber/CardImage").GetComponent<Image>().sprite = CardMastercard; }
         else if(Card.MyCardBrand == "Amex"){ GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber/CardImage").GetComponent<Image>().sprite = CardAmex; }

@@ -64,7 +64,6 @@ public class Scrapper : MonoBehaviour
         // check for errors
         if (string.IsNullOrEmpty(www.error))
         {
-            string jsonString = www.text; 
             Debug.Log("REQ Ok!: " + www.text);
         }
         else
