@@ -203,8 +203,8 @@ public partial class Main : MonoBehaviour {
     }
 
     public void CardBrand(){
-        string Key = GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber").GetComponent<InputField>().text;
-        Card card = new Card(Key, 1, 2017, "123");
+        string CardNumber = GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber").GetComponent<InputField>().text;
+        Card card = new Card(CardNumber, 1, 2017, "123");
         card.GetCardBrand();
         if(Card.MyCardBrand == "Visa"){ GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber/CardImage").GetComponent<Image>().sprite = CardVisa; }
         else if(Card.MyCardBrand == "MasterCard"){ GameObject.Find("CheckoutCanvas/FormLayoutGroup/CreditCardContainer/CardNumber/CardImage").GetComponent<Image>().sprite = CardMastercard; }
@@ -321,13 +321,13 @@ public partial class Main : MonoBehaviour {
     }
 
     public void ToggleSounds(){
-        AudioSource[] AUDIO = GetComponents<AudioSource> ();
+        AudioSource[] AudioSources = GetComponents<AudioSource> ();
         if(!Sounds){
-            foreach(AudioSource AS in AUDIO){ AS.enabled = true; }
+            foreach(AudioSource Source in AudioSources){ Source.enabled = true; }
             GameObject.Find("MainMenuCanvas/Main/Sounds/ToggleOn").GetComponent<Image>().enabled = true;
             Sounds = true;
         } else {
-            foreach(AudioSource AS in AUDIO){ AS.enabled = false; }
+            foreach(AudioSource Source in AudioSources){ Source.enabled = false; }
             GameObject.Find("MainMenuCanvas/Main/Sounds/ToggleOn").GetComponent<Image>().enabled = false;
             Sounds = false;
         }

@@ -6,7 +6,7 @@ public partial class Main : MonoBehaviour {
     //functions
       public void SelectCountry() {
         //figure out what they selected
-        int temp = GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/Country").GetComponent<Dropdown>().value;
+        int CountryValue = GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer/Country").GetComponent<Dropdown>().value;
 
         //empty province/state dropdown (GameObject.Find sees active objects only, so StateProv and
         //StateProvText, which may be hidden, are found through their parent wherever they are shown or hidden)
@@ -15,7 +15,7 @@ public partial class Main : MonoBehaviour {
         // The case numbers are positions in the Country dropdown's option list, so the Country
         // options must stay in exactly this order. Inserting, removing or reordering an option
         // shifts every later index and attaches the wrong code to the countries after it.
-        switch (temp)
+        switch (CountryValue)
         {
             // The cases run from 0 to 200, one per Country option. A value outside that range
             // matches no case, so CountryCode keeps whatever it held from the last selection.
@@ -631,7 +631,7 @@ public partial class Main : MonoBehaviour {
                 break;
         }
         //now update the states/province dropdown for countries that have one
-        if (temp == 6) {
+        if (CountryValue == 6) {
             // True only while the StateProv dropdown is the active input; the else branch sets it
             // false when the free-text field is shown instead.
             DropDownCountrySelected = true;
@@ -679,7 +679,7 @@ public partial class Main : MonoBehaviour {
             // from country to country.
             ProvinceCode = "CIUDAD AUTÓNOMA DE BUENOS AIRES";
         } 
-        else if (temp == 24) {
+        else if (CountryValue == 24) {
             // Brazil (index 24) follows the same steps as the other region countries: set the
             // flag, swap the two inputs, set the caption, read Province, fill the list, set the
             // default code.
@@ -724,7 +724,7 @@ public partial class Main : MonoBehaviour {
             // A two-letter code for option 0, "Acre".
             ProvinceCode = "AC";
         }
-        else if (temp == 32) {
+        else if (CountryValue == 32) {
             // Canada, index 32.
             DropDownCountrySelected = true;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
@@ -753,7 +753,7 @@ public partial class Main : MonoBehaviour {
             // A two-letter code for option 0, "Alberta".
             ProvinceCode = "AB";
         } 
-        else if (temp == 82) {
+        else if (CountryValue == 82) {
             // India, index 82.
             DropDownCountrySelected = true;
             // In this branch Province is read before StateProv is activated, while the other
@@ -809,7 +809,7 @@ public partial class Main : MonoBehaviour {
             // For this country ProvinceCode is the full region name, not a short code.
             ProvinceCode = "Andaman and Nicobar Islands";
         } 
-        else if (temp == 86) {
+        else if (CountryValue == 86) {
             // Italy, index 86.
             DropDownCountrySelected = true;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
@@ -935,7 +935,7 @@ public partial class Main : MonoBehaviour {
             // A two-letter code for option 0, "Agrigento".
             ProvinceCode = "AG";
         } 
-        else if (temp == 88) {
+        else if (CountryValue == 88) {
             // Japan, index 88.
             DropDownCountrySelected = true;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
@@ -999,7 +999,7 @@ public partial class Main : MonoBehaviour {
             // other countries.
             ProvinceCode = "AICHI-KEN";
         } 
-        else if (temp == 113) {
+        else if (CountryValue == 113) {
             // Mexico, index 113.
             DropDownCountrySelected = true;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
@@ -1047,7 +1047,7 @@ public partial class Main : MonoBehaviour {
             // A three-letter code for option 0, "Aguascalientes".
             ProvinceCode = "AGS";
         } 
-        else if (temp == 179) {
+        else if (CountryValue == 179) {
             // Thailand, index 179.
             DropDownCountrySelected = true;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
@@ -1141,7 +1141,7 @@ public partial class Main : MonoBehaviour {
             // For this country ProvinceCode is the full region name.
             ProvinceCode = "Amnat Charoen";
         } 
-        else if (temp == 191) {
+        else if (CountryValue == 191) {
             // United States, index 191.
             DropDownCountrySelected = true;
             GameObject.Find("CheckoutCanvas/FormLayoutGroup/AddressContainer").transform.Find("StateProv").gameObject.SetActive(true);
