@@ -16,14 +16,14 @@ public class Scrapper : MonoBehaviour
     /// <summary>
     /// The items text goes into the URL unescaped. Words are joined with '-'.
     /// </summary>
-    private void getItemsStartingFrom(string items, int i)
+    private void getItemsStartingFrom(string items, int start)
     {
         string URL = "https://m.aliexpress.com/search.htm?keywords=" + items;
         WWW www = new WWW(URL);
-        StartCoroutine(initScraping(www, URL, items, i));
+        StartCoroutine(initScraping(www, URL, items, start));
     }
 
-    private IEnumerator initScraping(WWW www, string url, string items, int i)
+    private IEnumerator initScraping(WWW www, string url, string items, int start)
     {
         // This first page is fetched only for the cookie it sets. The cookie and the referer are
         // sent again with the JSON request.
@@ -42,9 +42,9 @@ public class Scrapper : MonoBehaviour
 
             // request
             string urlRoot = "https://m.aliexpress.com/search/mainsearch/asy/GetMainSearchDataJson.do?";
-            // i is the offset of the first result. With pageSize=20, the next page starts at i +
-            // 20.
-            string reqParams = "keyword="+items+"&start="+ i + "&freeShipping=false&ignoreSPU=true&onePiece=&pinProductIds=&pop=false&scene=&secondSort=&categoryId=&shipFromCity=&shipFromCountry=&shipFromProvince=&shipToCity=&shipToCountry=&shipToProvince=&attributes=&maxPrice=&minPrice=&spuId=&shoppingCoupon=&firstSort=&pageSize=20&isBigSale=false";
+            // start is the offset of the first result. With pageSize=20, the next page starts at
+            // start + 20.
+            string reqParams = "keyword="+items+"&start="+ start + "&freeShipping=false&ignoreSPU=true&onePiece=&pinProductIds=&pop=false&scene=&secondSort=&categoryId=&shipFromCity=&shipFromCountry=&shipFromProvince=&shipToCity=&shipToCountry=&shipToProvince=&attributes=&maxPrice=&minPrice=&spuId=&shoppingCoupon=&firstSort=&pageSize=20&isBigSale=false";
             string reqUrl = urlRoot + reqParams;
 
             WWW request = new WWW(reqUrl, null, header);
