@@ -98,10 +98,10 @@ public class Login : MonoBehaviour
 			string ImageURL = Regex.Replace(regexImageURL.ToString(), @"""image"":""", string.Empty);
 			ImageURL = Regex.Replace(ImageURL, "\"", string.Empty);
 
-			WWW MyImageURL = new WWW(ImageURL);
+			WWW MyImage = new WWW(ImageURL);
 			// Waits for the download so the texture is ready before the clone is built. Each item
 			// is fetched one after another, so the list fills in that same order.
-			yield return MyImageURL;
+			yield return MyImage;
 
 			GameObject WishlistPrefabClone = Instantiate(WishlistPrefab, WishlistPrefab.transform.position, Quaternion.identity);
 			WishlistPrefabClone.transform.SetParent(GameObject.Find("WishlistContentHolder").transform, false);
@@ -110,8 +110,8 @@ public class Login : MonoBehaviour
 			// that first row.
 			WishlistPrefabClone.name = SKU;
 
-			GameObject.Find("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage>().texture = MyImageURL.texture;
-			MyImageURL.Dispose();
+			GameObject.Find("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage>().texture = MyImage.texture;
+			MyImage.Dispose();
 
 			// Hooks up this row's buttons by SKU, so it must come after the clone has been named.
 			MainScript.SetWishlistAction(SKU, ImageURL);
@@ -189,37 +189,37 @@ public class Login : MonoBehaviour
 			string Quantity = Regex.Replace(regexQuantity.ToString(), @"""quantity"":""", string.Empty);
 			Quantity = Regex.Replace(Quantity, "\"", string.Empty);
 
-			WWW MyImageURL;
+			WWW MyImage;
 
 			// A choice value holding "http" is an image link for a variant. That image replaces
 			// the product photo and the choice text shows "Same as photo". Only the first such
 			// choice among the three is used.
 			if(Choice1.Contains("http") == true)
 			{
-				MyImageURL = new WWW(Choice1);
-				yield return MyImageURL;
+				MyImage = new WWW(Choice1);
+				yield return MyImage;
 				Choice1 = "Same as photo";
 			} else if(Choice2.Contains("http") == true)
 			{
-				MyImageURL = new WWW(Choice2);
-				yield return MyImageURL;
+				MyImage = new WWW(Choice2);
+				yield return MyImage;
 				Choice2 = "Same as photo";
 			} else if(Choice3.Contains("http") == true)
 			{
-				MyImageURL = new WWW(Choice3);
-				yield return MyImageURL;
+				MyImage = new WWW(Choice3);
+				yield return MyImage;
 				Choice3 = "Same as photo";
 			} else {
-				MyImageURL = new WWW(ImageURL);
-				yield return MyImageURL;
+				MyImage = new WWW(ImageURL);
+				yield return MyImage;
 			}
 
 			GameObject CartPrefabClone = Instantiate(CartPrefab, CartPrefab.transform.position, Quaternion.identity);
 			CartPrefabClone.transform.SetParent(GameObject.Find("CartItemsContainer").transform, false);
 			CartPrefabClone.name = SKU;
 
-			GameObject.Find("CartItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
-			MyImageURL.Dispose();
+			GameObject.Find("CartItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImage.texture;
+			MyImage.Dispose();
 
 			// An empty choice leaves that option row as the prefab has it, so items with fewer
 			// options show fewer filled rows.
@@ -355,34 +355,34 @@ public class Login : MonoBehaviour
 			string Tracking = Regex.Replace(regexTracking.ToString(), @"""tracking_number"":""", string.Empty);
 			Tracking = Regex.Replace(Tracking, "\"", string.Empty);
 
-			WWW MyImageURL;
+			WWW MyImage;
 
 			if(Choice1.Contains("http") == true)
 			{
-				MyImageURL = new WWW(Choice1);
-				yield return MyImageURL;
+				MyImage = new WWW(Choice1);
+				yield return MyImage;
 				Choice1 = "Same as photo";
 			} else if(Choice2.Contains("http") == true)
 			{
-				MyImageURL = new WWW(Choice2);
-				yield return MyImageURL;
+				MyImage = new WWW(Choice2);
+				yield return MyImage;
 				Choice2 = "Same as photo";
 			} else if(Choice3.Contains("http") == true)
 			{
-				MyImageURL = new WWW(Choice3);
-				yield return MyImageURL;
+				MyImage = new WWW(Choice3);
+				yield return MyImage;
 				Choice3 = "Same as photo";
 			} else {
-				MyImageURL = new WWW(ImageURL);
-				yield return MyImageURL;
+				MyImage = new WWW(ImageURL);
+				yield return MyImage;
 			}
 
 			GameObject OrderHistoryItemPrefabClone = Instantiate(OrderHistoryPrefab, OrderHistoryPrefab.transform.position, Quaternion.identity);
 			OrderHistoryItemPrefabClone.transform.SetParent(GameObject.Find("OrderHistoryCanvas/ScrollRect/Container").transform, false);
 			OrderHistoryItemPrefabClone.name = SKU;
 
-			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
-			MyImageURL.Dispose();
+			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImage.texture;
+			MyImage.Dispose();
 
 			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Date/Date").GetComponent<Text>().text = PurchaseDate;
 			GameObject.Find("OrderHistoryCanvas/ScrollRect/Container/" + SKU + "/Information/Quantity/Quantity").GetComponent<Text>().text = Quantity;

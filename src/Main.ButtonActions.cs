@@ -11,12 +11,12 @@ public partial class Main : MonoBehaviour {
   private void SetCloseAction(string SKU) {
     // GameObject.Find only returns active objects, so the close button must be active when this
     // runs. Otherwise Find returns null and GetComponent throws.
-    var ItemCanvas = GameObject.Find("ItemCanvas/Header/CloseButton").GetComponent<Button>();
+    var CloseButton = GameObject.Find("ItemCanvas/Header/CloseButton").GetComponent<Button>();
 
     // Existing listeners are cleared first, so reopening an item page leaves one close handler
     // rather than adding another.
-    ItemCanvas.onClick.RemoveAllListeners();
-    ItemCanvas.onClick.AddListener(delegate {
+    CloseButton.onClick.RemoveAllListeners();
+    CloseButton.onClick.AddListener(delegate {
       StartCoroutine(CloseItemPage());
     });
   }
@@ -24,11 +24,11 @@ public partial class Main : MonoBehaviour {
   private void SetChoiceAction(string SKU, string title, string ImageURL, string Shipping, string SkuProducts, string PropertyListBlock, int OptionNum, string SkuPropertyName, string PropertyValueId, string PropertyValueName, string skuPropertyImageSummPath, string skuColorValue) {
     // The path is built from the SKU, the property name and the value name. Each must match the
     // name of an active object exactly, or Find returns null and GetComponent throws.
-    var OptionChoices = GameObject.Find("Item_" + SKU + "/Footer/" + SkuPropertyName + "/OptionChoices/OptionChoicesScrollRect/OptionChoicesLayoutGroup/" + PropertyValueName).GetComponent<Button>();
+    var ChoiceButton = GameObject.Find("Item_" + SKU + "/Footer/" + SkuPropertyName + "/OptionChoices/OptionChoicesScrollRect/OptionChoicesLayoutGroup/" + PropertyValueName).GetComponent<Button>();
 
     // Unlike the other setters, this one never clears old listeners. Calling it twice on the same
     // option button stacks handlers, and one click then starts SelectOption once for each call.
-    OptionChoices.onClick.AddListener(delegate {
+    ChoiceButton.onClick.AddListener(delegate {
       StartCoroutine(SelectOption(SKU, title, ImageURL, Shipping, SkuProducts, PropertyListBlock, OptionNum, SkuPropertyName, PropertyValueId, PropertyValueName, skuPropertyImageSummPath, skuColorValue));
     });
 

@@ -163,10 +163,10 @@ public partial class Main : MonoBehaviour
 		if (GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU) != null) {
 			GameObject.Find ("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage> ().texture = GameObject.Find ("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture;
 		} else {
-			WWW MyImageURL = new WWW (ImageURL);
-			yield return MyImageURL;
-			GameObject.Find ("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage> ().texture = MyImageURL.texture;
-			MyImageURL.Dispose ();
+			WWW MyImage = new WWW (ImageURL);
+			yield return MyImage;
+			GameObject.Find ("WishlistContentHolder/" + SKU + "/ProductImage/Button").GetComponent<RawImage> ().texture = MyImage.texture;
+			MyImage.Dispose ();
 		}
 		SetWishlistAction (SKU, ImageURL);
 		SetWishlistDeleteAction (SKU);

@@ -245,36 +245,36 @@ public partial class Main : MonoBehaviour
 		CartClone.name = SKU;
 
 		// Get color swatch images
-		WWW MyImageURL;
+		WWW MyImage;
 		// Only the first choice holding a URL is fetched as the row image. That choice's label
 		// then becomes "Same as photo". If no choice holds a URL, the product image is used
 		// instead.
 		if(Choice1.Contains("http"))
 		{
-			MyImageURL = new WWW(Choice1);
-			yield return MyImageURL;
+			MyImage = new WWW(Choice1);
+			yield return MyImage;
 			Choice1 = "Same as photo";
 		}
 		else if(Choice2.Contains("http"))
 		{
-			MyImageURL = new WWW(Choice2);
-			yield return MyImageURL;
+			MyImage = new WWW(Choice2);
+			yield return MyImage;
 			Choice2 = "Same as photo";
 		}
 		else if(Choice3.Contains("http"))
 		{
-			MyImageURL = new WWW(Choice3);
-			yield return MyImageURL;
+			MyImage = new WWW(Choice3);
+			yield return MyImage;
 			Choice3 = "Same as photo";
 		}
 		else
 		{
-			MyImageURL = new WWW(ImageURL);
-			yield return MyImageURL;
+			MyImage = new WWW(ImageURL);
+			yield return MyImage;
 		}
 
 		// Original product picture
-		GameObject.Find("CartItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImageURL.texture;
+		GameObject.Find("CartItemsContainer/" + SKU + "/ProductImage").GetComponent<RawImage>().texture = MyImage.texture;
 
 		// Name actual options used
 		if(Choice1 != string.Empty)

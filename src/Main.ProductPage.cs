@@ -179,7 +179,7 @@ public partial class Main : MonoBehaviour
         string PropertyListBlock = regexPropertyList.ToString();
         // Parse options one at a time.
         Regex OptionHeader = new Regex("<dl class=\"p-property-item\">[\\s\\S]*?<\\/dl>");
-        MatchCollection optionsHTMLS = OptionHeader.Matches(PropertyListBlock);
+        MatchCollection OptionHtmls = OptionHeader.Matches(PropertyListBlock);
         // OptionNum drives the Option1 to Option3 tags on choices, so a fourth option or later
         // gets no tag. NumOptions decides whether the item is priced right away.
         int OptionNum = 0;
@@ -188,7 +188,7 @@ public partial class Main : MonoBehaviour
         Option2Selected = false;
         Option3Selected = false;
         GameObject.Find("LoadingCanvas/Status").GetComponent<Text>().text = "Loading Options...";
-        foreach (Match options in optionsHTMLS)
+        foreach (Match OptionMatch in OptionHtmls)
         {
             OptionNum += 1;
             NumOptions += 1;
@@ -196,7 +196,7 @@ public partial class Main : MonoBehaviour
             GameObject.Find("Item_" + SKU + "/Footer").GetComponent<RectTransform>().sizeDelta = new Vector2(GameObject.Find("Item_" + SKU + "/Footer").GetComponent<RectTransform>().sizeDelta.x, GameObject.Find("Item_" + SKU + "/Footer").GetComponent<RectTransform>().sizeDelta.y + 61);
             // Shrinks content scrollrect to fit options.
             GameObject.Find("Item_" + SKU + "/ContentScrollRect").GetComponent<RectTransform>().offsetMin = new Vector2(GameObject.Find("Item_" + SKU + "/ContentScrollRect").GetComponent<RectTransform>().offsetMin.x, GameObject.Find("Item_" + SKU + "/ContentScrollRect").GetComponent<RectTransform>().offsetMin.y + 61);
-            string OptionHtml = options.ToString();
+            string OptionHtml = OptionMatch.ToString();
             // Parse option name.
             Match regexSkuPropertyName = Regex.Match(OptionHtml, "<dt class=\"p-item-title\">[\\s\\S]*?<\\/dt>");
             string SkuPropertyName = regexSkuPropertyName.ToString();
@@ -256,7 +256,7 @@ public partial class Main : MonoBehaviour
                     WWW MyOptionImage = new WWW(skuPropertyImageSummPath);
                     yield return MyOptionImage;
                     // Find returns the first object named "OptionChoiceImage(Clone)". Earlier
-                    // clones are renamed at 217, so only the newest one still carries that name.
+                    // clones are renamed below, so only the newest one still carries that name.
                     // The rename must stay before the next clone is made.
                     GameObject.Find("Item_" + SKU + "/Footer/" + SkuPropertyName + "/OptionChoices/OptionChoicesScrollRect/OptionChoicesLayoutGroup/OptionChoiceImage(Clone)").GetComponent<RawImage>().texture = MyOptionImage.texture;
                     MyOptionImage.Dispose();
@@ -409,9 +409,9 @@ public partial class Main : MonoBehaviour
         {
             string ScrollImageURL = image.ToString();
             ScrollImageURL = Regex.Replace(ScrollImageURL, "\"", string.Empty);
-            GameObject ScollImageClone = Instantiate(ScrollImage);
-            ScollImageClone.transform.SetParent(GameObject.Find("Item_" + SKU + "/ContentScrollRect/ContentLayoutGroup/ImageScrollRect/ImagesLayoutGroup").transform, false);
-            ScollImageClone.transform.name = "ScrollImage" + ScrollImageIndex;
+            GameObject ScrollImageClone = Instantiate(ScrollImage);
+            ScrollImageClone.transform.SetParent(GameObject.Find("Item_" + SKU + "/ContentScrollRect/ContentLayoutGroup/ImageScrollRect/ImagesLayoutGroup").transform, false);
+            ScrollImageClone.transform.name = "ScrollImage" + ScrollImageIndex;
             WWW MyScrollImage = new WWW(ScrollImageURL);
             // Each image is downloaded in turn before the next clone is made. A slow image holds
             // back all the images after it.

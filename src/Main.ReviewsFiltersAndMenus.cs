@@ -30,11 +30,11 @@ public partial class Main : MonoBehaviour {
         // The container is built only when all three values were found, so a page without ratings
         // shows nothing rather than a half-filled block.
         if (regexAvgRating.Success && regexAvgRatingPercent.Success && regexNumRatings.Success) {
-            GameObject ARC = Instantiate(AverageRatingContainer);
-            ARC.transform.SetParent(GameObject.Find("ContentLayoutGroup").transform, false);
+            GameObject AverageRatingClone = Instantiate(AverageRatingContainer);
+            AverageRatingClone.transform.SetParent(GameObject.Find("ContentLayoutGroup").transform, false);
             // Sibling index 4 places the average rating at a fixed slot among the item page's
             // content rows, ahead of the reviews, which GetReviews appends at the end.
-            ARC.transform.SetSiblingIndex(4);
+            AverageRatingClone.transform.SetSiblingIndex(4);
             // The width percentage from the page is scaled to the 160-unit star strip, so 90
             // becomes 144 units. InvariantCulture keeps the decimal point parsed as a dot whatever
             // the device locale.
@@ -79,13 +79,13 @@ public partial class Main : MonoBehaviour {
             Review = Regex.Replace(Review, "\\\\t", string.Empty);
 
 
-            GameObject RC = Instantiate(RatingContainer);
-            RC.transform.SetParent(GameObject.Find("ContentLayoutGroup").transform, false);
-            RC.transform.SetAsLastSibling();
+            GameObject RatingClone = Instantiate(RatingContainer);
+            RatingClone.transform.SetParent(GameObject.Find("ContentLayoutGroup").transform, false);
+            RatingClone.transform.SetAsLastSibling();
             // The clone is named date plus buyer name so the lookups below can address its
             // children by path. Two reviews with the same date and name give the same path, and
             // Find then returns whichever it meets first.
-            RC.name = Date + Name;
+            RatingClone.name = Date + Name;
             GameObject.Find(Date + Name + "/Review/").GetComponent<Text>().text = Review;
             GameObject.Find(Date + Name + "/NameDate/Name").GetComponent<Text>().text = Name;
             GameObject.Find(Date + Name + "/NameDate/Date").GetComponent<Text>().text = Date;
@@ -338,9 +338,9 @@ public partial class Main : MonoBehaviour {
         Audio.Play();
         CurrentPage = "ProductList";
         GameObject.Find("Blur/Panel").GetComponent<RawImage>().enabled = false;
-        Animation CloseMenu = GameObject.Find("MainMenuCanvas/Main").GetComponent<Animation>();
-        CloseMenu.Play("CloseMenu");
-        while (CloseMenu.IsPlaying("CloseMenu")) {
+        Animation MenuAnimation = GameObject.Find("MainMenuCanvas/Main").GetComponent<Animation>();
+        MenuAnimation.Play("CloseMenu");
+        while (MenuAnimation.IsPlaying("CloseMenu")) {
             OptimizeFPSScript.IncreaseFPS();
             yield return null;
         }
@@ -426,9 +426,9 @@ public partial class Main : MonoBehaviour {
         Audio.Play();
         CurrentPage = "ProductList";
         GameObject.Find("Blur/Panel").GetComponent<RawImage>().enabled = false;
-        Animation CloseMenu = GameObject.Find("WishlistCanvas/WishlistScrollrect").GetComponent<Animation>();
-        CloseMenu.Play("CloseWishlist");
-        while (CloseMenu.IsPlaying("CloseWishlist")) {
+        Animation WishlistAnimation = GameObject.Find("WishlistCanvas/WishlistScrollrect").GetComponent<Animation>();
+        WishlistAnimation.Play("CloseWishlist");
+        while (WishlistAnimation.IsPlaying("CloseWishlist")) {
             OptimizeFPSScript.IncreaseFPS();
             yield return null;
         }
@@ -566,14 +566,14 @@ public partial class Main : MonoBehaviour {
             yield return null;
         }
         GameObject.Find("PhotoZoom").GetComponent<CanvasGroup>().blocksRaycasts = true;
-        WWW ZoomImageURL = new WWW(ImageURL);
-        yield return ZoomImageURL;
+        WWW MyZoomImage = new WWW(ImageURL);
+        yield return MyZoomImage;
 
         // As in ZoomThumbImage: only the open zoom's own picture, when it downloaded.
-        if (CurrentPage == "ZoomImage" && ZoomedImageURL == ImageURL && string.IsNullOrEmpty(ZoomImageURL.error)) {
-            GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = ZoomImageURL.texture;
+        if (CurrentPage == "ZoomImage" && ZoomedImageURL == ImageURL && string.IsNullOrEmpty(MyZoomImage.error)) {
+            GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = MyZoomImage.texture;
         }
-        ZoomImageURL.Dispose();
+        MyZoomImage.Dispose();
         yield return null;
     }
 

@@ -501,14 +501,14 @@ public partial class Main : MonoBehaviour
             string ImageLink = Regex.Replace(regexImageLink.ToString(), "src=\"//", "http://");
             ImageLink = Regex.Replace(ImageLink, "\"", string.Empty);
 
-            WWW ImageURL = new WWW(ImageLink);
-            yield return ImageURL;
+            WWW MyProductImage = new WWW(ImageLink);
+            yield return MyProductImage;
 
             // The list may have been reset by a new search while the image downloaded, so the row
             // is looked up again before use and skipped if gone.
             if (GameObject.Find("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + ProductID) != null)
             {
-                GameObject.Find("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + ProductID + "/ProductImage").GetComponent<RawImage>().texture = ImageURL.texture;
+                GameObject.Find("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + ProductID + "/ProductImage").GetComponent<RawImage>().texture = MyProductImage.texture;
                 GameObject.Find("ProductListCanvas/ScrollRect/Content/ItemsContainer/" + ProductID + "/ProductImage").GetComponent<Animation>().Play("DialogOpen");
                 // Click handlers are attached only after the image arrives, so a row cannot open
                 // details before then.
@@ -516,7 +516,7 @@ public partial class Main : MonoBehaviour
                 SetTextLinkAction(ProductID, page, title, ImageLink);
                 SetHeartAction(ProductID, ImageLink);
             }
-            ImageURL.Dispose();
+            MyProductImage.Dispose();
 
             ItemNum++;
         }

@@ -50,14 +50,14 @@ public partial class Main : MonoBehaviour
 		Camera.main.GetComponent<BlurBehind>().enabled = true;
 		GameObject.Find("Blur/Panel").GetComponent<RawImage>().enabled = true;
 		GameObject.Find("PhotoZoom").GetComponent<CanvasGroup>().blocksRaycasts = true;
-		WWW ZoomImageURL = new WWW(ImageURL);
+		WWW MyZoomImage = new WWW(ImageURL);
 		// Yielding the WWW suspends the coroutine until the request finishes. A zoom closed or
 		// followed by another meanwhile, or a failed download, leaves the shared photo alone.
-		yield return ZoomImageURL;
-		if (CurrentPage == "ZoomImage" && ZoomedImageURL == ImageURL && string.IsNullOrEmpty(ZoomImageURL.error))
+		yield return MyZoomImage;
+		if (CurrentPage == "ZoomImage" && ZoomedImageURL == ImageURL && string.IsNullOrEmpty(MyZoomImage.error))
 		{
-			GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = ZoomImageURL.texture;
+			GameObject.Find("PhotoZoom/Background/Outline/ImageMask/Photo").GetComponent<RawImage>().texture = MyZoomImage.texture;
 		}
-		ZoomImageURL.Dispose();
+		MyZoomImage.Dispose();
 	}
 }
