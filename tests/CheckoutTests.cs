@@ -1,4 +1,4 @@
-// Job 14: checkout in scene 0, through the host's scene, StoreServer and the console device.
+// Checkout in scene 0, through the host's scene, StoreServer and the console device.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -58,7 +58,7 @@ namespace Tests
         public static string Usd(decimal d) => "$" + Math.Round(d, 2, MidpointRounding.AwayFromZero).ToString("F2") + " USD";
     }
 
-    public class CheckoutJob
+    public class CheckoutTests
     {
         [Fact]
         public void PaysTheCartWithTheWheelAndShareDiscountAndSavesTheAddress()

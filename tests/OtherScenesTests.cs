@@ -1,4 +1,4 @@
-// Jobs 20-24: the card demo (scene 1), the web view demo (scene 2), Navigator (every scene) and
+// The card demo (scene 1), the web view demo (scene 2), Navigator (every scene) and
 // Scrapper (scene 3), each through the host's scene and the console device's commands.
 using System.Text.Json;
 using UnityEngine;
@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Job 20. Fields: 1 number, 2 month, 3 year, 4 CVC.
+    // The card form's text fields: 1 number, 2 month, 3 year, 4 CVC.
     public class CardDemoTests
     {
         static string Card(Session s, string number, string month, string year, string cvc, string button) =>
@@ -71,7 +71,6 @@ namespace Tests
         }
     }
 
-    // Jobs 21 and 22.
     public class WebViewDemoTests
     {
         [Fact]
@@ -109,7 +108,7 @@ namespace Tests
         }
     }
 
-    // Job 23: each scene's Navigator loads the next one.
+    // Each scene's Navigator loads the next one.
     public class NavigatorTests
     {
         [Fact]
@@ -130,7 +129,6 @@ namespace Tests
         }
     }
 
-    // Job 24.
     public class ScrapperTests
     {
         [Fact]

@@ -1,4 +1,4 @@
-// Jobs 7-11: the product page (options and prices, ratings and reviews, pictures and zoom, the
+// The product page (options and prices, ratings and reviews, pictures and zoom, the
 // description web view, sharing), each through scene 0 and the console device; then the price rules.
 using System;
 using System.Globalization;
@@ -30,7 +30,6 @@ namespace Tests
 
     public class ProductPageTests
     {
-        // Job 7.
         [Fact]
         public void ShowsTheItemPricesEachSkuAndCloses()
         {
@@ -85,7 +84,7 @@ namespace Tests
             Assert.False(Session.Get<CanvasGroup>("ItemCanvas").blocksRaycasts);
         }
 
-        // Job 8. This ScrollRect has no content (no layout group grows it here), so at 0 pages 2 and 3
+        // This ScrollRect has no content (no layout group grows it here), so at 0 pages 2 and 3
         // come at once and empty ones are asked for until it is scrolled back up.
         [Fact]
         public void ShowsTheRatingAndPagesTheReviews()
@@ -117,7 +116,7 @@ namespace Tests
 
         static System.Collections.Generic.KeyValuePair<string, string> Field(string k, string v) => new(k, v);
 
-        // Job 9. Gallery pictures come 64x64, choice thumbnails 50x50 (their big picture 64x64).
+        // Gallery pictures come 64x64, choice thumbnails 50x50 (their big picture 64x64).
         [Fact]
         public void ZoomsAPictureAndAChoicesBigPicture()
         {
@@ -141,7 +140,6 @@ namespace Tests
             Assert.False(Session.Get<CanvasGroup>("PhotoZoom").blocksRaycasts);
         }
 
-        // Job 10.
         [Fact]
         public void ShowsTheDescriptionInTheWebViewAndClosesIt()
         {
@@ -154,7 +152,6 @@ namespace Tests
             Assert.Contains("no web view", s.Do("web"));
         }
 
-        // Job 11.
         [Fact]
         public void SharesTheTitleAndPicture()
         {

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-6, 18 and 19 (scene 0): start-up and its status gate, sign-in, search, categories, sort and
+// Scene 0's product list: start-up and its status gate, sign-in, search, categories, sort and
 // filters, paging, the filters overlay, the frame rate.
 namespace Tests
 {
@@ -25,9 +25,9 @@ namespace Tests
         public static string Price(string id) => Session.Text(Items + "328100000" + id + "/TitlePriceContainer/PriceWishlistContainer/Price");
     }
 
-    public class ShopListJobs
+    public class ShopListTests
     {
-        [Fact] // 1
+        [Fact]
         public void StartUpListsTheFirstPageWithCountersAtZero()
         {
             using var s = new Session();
@@ -48,7 +48,7 @@ namespace Tests
             Assert.Equal(1f, Session.Get<CanvasGroup>("MaintenancePanel").alpha);
         }
 
-        [Fact] // 2
+        [Fact]
         public void SignInBringsBackWishListCartOrdersAndAddress()
         {
             const string A = "CheckoutCanvas/FormLayoutGroup/AddressContainer/", C = "CheckoutCanvas/FormLayoutGroup/CreditCardContainer/";
@@ -104,7 +104,7 @@ namespace Tests
             finally { Environment.SetEnvironmentVariable("FB_USER_ID", null); }
         }
 
-        [Fact] // 3
+        [Fact]
         public void SearchListsMatchingRowsAndNothingForUnknownWords()
         {
             using var s = new Session();
@@ -123,7 +123,7 @@ namespace Tests
             Assert.Empty(ShopList.Rows());
         }
 
-        [Fact] // 4
+        [Fact]
         public void CategoryListsItsProductsAndClearsTheSearch()
         {
             using var s = new Session();
@@ -133,7 +133,7 @@ namespace Tests
             Assert.Equal("", Session.Get<InputField>("ProductListCanvas/Header/TextBox/InputField").text);
         }
 
-        [Fact] // 5
+        [Fact]
         public void SortOnSaleAndFreeShipReloadTheList()
         {
             const string P = ShopList.Panel;
@@ -162,7 +162,7 @@ namespace Tests
             Assert.Equal(ShopList.R("01 02 04 05"), ShopList.Rows());
         }
 
-        [Fact] // 6
+        [Fact]
         public void ScrollingToTheEndAppendsTheNextPage()
         {
             using var s = new Session();
@@ -172,7 +172,7 @@ namespace Tests
             Assert.Equal(ShopList.R("01 02 04 05 07 08 09 11 12"), ShopList.Rows());
         }
 
-        [Fact] // 18
+        [Fact]
         public void FiltersOverlayFadesInPast400AndOutAgain()
         {
             const string Overlay = "ProductListCanvas/FiltersContainer", Inline = "ProductListCanvas/ScrollRect/Content/FiltersContainer";
@@ -188,7 +188,7 @@ namespace Tests
             Assert.True(GameObject.Find(Inline).activeSelf);
         }
 
-        [Fact] // 19
+        [Fact]
         public void FrameRateIsEightIdleAndMaxWhilePressed()
         {
             using var s = new Session();

@@ -5,7 +5,7 @@ using UniStripe;
 using UnityEngine;
 using Xunit;
 
-// Job 25: the UniStripe library through its public calls.
+// The UniStripe library through its public calls.
 namespace UniStripeTests
 {
     public class CardRules

@@ -1,4 +1,4 @@
-// Jobs 12, 13, 15, 16 and 17 of JOBS.md (scene 0): wish list, cart, order history, menu and settings,
+// Scene 0: wish list, cart, order history, menu and settings,
 // the back key; then the cart total's rule (prices × quantity + shipping).
 using System;
 using System.Collections.Generic;
